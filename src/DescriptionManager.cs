@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DescriptionManager : MonoBehaviour{
+	[SerializeField]
+	public GameObject descriptionCamVR;
+}

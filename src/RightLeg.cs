@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class RightLeg : MonoBehaviour
+{
+    public BodyPart[] bodyParts;
+
+    List<GameObject> dmgObject = new List<GameObject>();
+
+    Animator anim;
+
+
+    void Start()
+    {
+        // The Animator is searched upward. If it is missing, the triggers below will throw.
+        anim = GetComponentInParent<Animator>();
+
+        if (anim == null)
+        {
+            Debug.Log("Animator couldn't be find ! ");
+        }
+    }
+
+
+    void Update()
+    {
+        if (bodyParts != null)
+            foreach (BodyPart b in bodyParts)
+            {
+                if (b.isDamaged)
+                {
+                    // Each weapon counts once. Resetting isDamaged makes the next Update see the
+                    // part as undamaged and empty the list.
+                    if (!dmgObject.Contains(b.dmgItem))
+                    {
+                        dmgObject.Add(b.dmgItem);
+                        b.isDamaged = false;
+                        // The hit side picks the front or back trigger. Entity resets these
+                        // triggers outside Damaged.
+                        if (b.frontDamage)
+                        {
+                            anim.SetTrigger("RLegDamagedF");
+                        }
+                        else
+                        {
+                            anim.SetTrigger("RLegDamagedB");
+                        }
+                    }
+
+                }
+                else
+                {
+                    dmgObject.Clear();
+                }
+
+            }
+    }
+
+}
