@@ -8,7 +8,7 @@ public class HouseMadeGrab : MonoBehaviour
 
 	public GameObject ItemInHand;
 	private GameObject offset;
-	public GrabbableItem ItemHandGrabbleScript;
+	public IGrabbable ItemHandGrabbleScript;
 	[SerializeField]
 	private OVRInput.Controller m_controller = OVRInput.Controller.None;
 
@@ -90,15 +90,15 @@ public class HouseMadeGrab : MonoBehaviour
 	{
         Debug.LogWarning("Size Candidate" + CandidateGrab.Count);
 
-        // Each parent GrabbableItem is added on every enter, so one object can be listed more than
+        // Each parent IGrabbable is added on every enter, so one object can be listed more than
         // once. Remove takes out only one copy per exit.
-        GrabbableItem[] GrabbableOtherParent = other.GetComponentsInParent<GrabbableItem>();
+        IGrabbable[] GrabbableOtherParent = other.GetComponentsInParent<IGrabbable>();
 
 
 
         for(int i = 0; i < GrabbableOtherParent.Length; i++)
         {
-            CandidateGrab.Add(GrabbableOtherParent[i].gameObject);
+            CandidateGrab.Add(((MonoBehaviour)GrabbableOtherParent[i]).gameObject);
         }
 
 
@@ -110,14 +110,14 @@ public class HouseMadeGrab : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        GrabbableItem[] GrabbableOtherParent = other.GetComponentsInParent<GrabbableItem>();
+        IGrabbable[] GrabbableOtherParent = other.GetComponentsInParent<IGrabbable>();
 
 
         for (int i = 0; i < GrabbableOtherParent.Length; i++)
         {
-            if (CandidateGrab.Contains(GrabbableOtherParent[i].gameObject))
+            if (CandidateGrab.Contains(((MonoBehaviour)GrabbableOtherParent[i]).gameObject))
             {
-                CandidateGrab.Remove(GrabbableOtherParent[i].gameObject);
+                CandidateGrab.Remove(((MonoBehaviour)GrabbableOtherParent[i]).gameObject);
             }
         }
     }
@@ -130,7 +130,7 @@ public class HouseMadeGrab : MonoBehaviour
         // The first candidate entered wins. The list is non-empty here because
         // CheckForGrabOrRelease checks Count.
         ItemInHand = CandidateGrab[0];
-        ItemHandGrabbleScript = ItemInHand.GetComponent<GrabbableItem>();
+        ItemHandGrabbleScript = ItemInHand.GetComponent<IGrabbable>();
 
         ItemHandGrabbleScript.HandOffset = this.gameObject;
         ItemHandGrabbleScript.HandOffsetRot = offset;

@@ -168,7 +168,7 @@ public class SpawnCollectable : MonoBehaviour
                 
                 if (transform.GetChild(i).childCount > 0)
                 {
-                    GameObject tmpGO = transform.GetChild(i).GetChild(1).gameObject;
+                    GameObject tmpGO = transform.GetChild(i).GetChild(0).gameObject;
                     transform.GetChild(i).DetachChildren();
                     Destroy(tmpGO);
                 }

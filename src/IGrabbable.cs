@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Shared state of anything a hand can hold. The hand scripts set the flags (IsCatch, Isdrop,
+/// IsInHand, handRight, HandOffset) and the item acts on them in its own update.
+/// </summary>
+public interface IGrabbable
+{
+    int IDobject { get; set; }
+    int StatePose { get; set; }
+    GameObject HandOffset { get; set; }
+    GameObject HandOffsetRot { get; set; }
+    bool ISFullGrabbable { get; set; }
+    bool IsInHand { get; set; }
+    bool Isdrop { get; set; }
+    bool IsCatch { get; set; }
+    bool handRight { get; set; }
+    Rigidbody RB { get; set; }
+    bool LerpHand { get; set; }
+    GameObject Offset { get; set; }
+    OVRInput.Controller m_controller { get; set; }
+}

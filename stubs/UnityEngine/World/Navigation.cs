@@ -1,0 +1,56 @@
+// Stand-in for the engine: navigation with no baked navmesh (the ground is all walkable, agents walk straight).
+using UnityEngine;
+
+namespace UnityEngine.AI
+{
+    public class NavMeshAgent : Behaviour
+    {
+        private bool hasPath;
+        private Vector3 target;
+
+        public float speed { get; set; } = 3.5f;
+        public Vector3 velocity { get; set; }
+        public float remainingDistance => hasPath ? Vector3.Distance(transform.position, target) : 0f;
+
+        public bool SetDestination(Vector3 target)
+        {
+            this.target = target;
+            hasPath = true;
+            return true;
+        }
+
+        public void ResetPath() => hasPath = false;
+
+        // Each frame: a straight step of speed * deltaTime toward the destination, facing the way it goes.
+        private void Update()
+        {
+            if (!hasPath) { velocity = Vector3.zero; return; }
+            float dt = Time.deltaTime;
+            Vector3 from = transform.position, to = target - from;
+            float dist = to.magnitude, step = speed * dt;
+            bool arrives = dist <= step;
+            Vector3 next = arrives ? target : from + to / dist * step;
+            transform.position = next;
+            velocity = dt > 0f ? (next - from) / dt : Vector3.zero;
+            if (arrives) hasPath = false;
+            var flat = new Vector3(to.x, 0f, to.z);
+            if (flat.sqrMagnitude > 1e-8f) transform.rotation = Quaternion.LookRotation(flat);
+        }
+    }
+
+    public struct NavMeshHit
+    {
+        public Vector3 position { get; set; }
+    }
+
+    public static class NavMesh
+    {
+        public const int AllAreas = -1;
+
+        public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
+        {
+            hit = new NavMeshHit { position = sourcePosition };
+            return true;
+        }
+    }
+}

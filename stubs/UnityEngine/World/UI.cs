@@ -1,0 +1,21 @@
+// Stand-in for the engine: the UI components the scripts touch (text, image, canvas), with nothing drawn.
+namespace UnityEngine.UI
+{
+    public class Text : MonoBehaviour
+    {
+        public string text { get; set; } = "";
+    }
+
+    public class Image : MonoBehaviour
+    {
+        public Color color { get; set; } = Color.white;
+        public float fillAmount { get; set; } = 1f;
+    }
+}
+
+namespace UnityEngine
+{
+    public class Canvas : Behaviour
+    {
+    }
+}
