@@ -21,7 +21,7 @@ public static class Program
             while ((line = Console.In.ReadLine()) != null) keys.Enqueue(line.Trim());
         }) { IsBackground = true }.Start();
 
-        GameScene.Build();
+        GameScene scene = GameScene.Build();
         const float frame = 1f / 60f;
         KeyCode? held = null;
         var clock = Stopwatch.StartNew();
@@ -38,6 +38,9 @@ public static class Program
             int wait = (int)((i + 1) * frame * 1000 - clock.ElapsedMilliseconds);
             if (wait > 0) Thread.Sleep(wait);
         }
+        var loot = new System.Collections.Generic.List<string>();
+        foreach (Transform spot in scene.Loot.transform) loot.Add(spot.childCount > 0 ? spot.GetChild(0).name : "empty");
+        Console.WriteLine($"tapes played: {scene.Data.GetNumberCassettes()}, tapes in the scene: {UnityEngine.Object.FindObjectsOfType<PlayAudioTape>().Length}, loot: {string.Join(", ", loot)}");
         Console.WriteLine($"{Time.frameCount} frames, {Time.time:0.00} s of game time, {EngineHost.Errors.Count} script errors");
         return EngineHost.Errors.Count == 0 ? 0 : 1;
     }
