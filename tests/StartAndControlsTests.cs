@@ -1,0 +1,297 @@
+using OculusSampleFramework;
+using UnityEngine;
+using Xunit;
+
+public class StartAndControlsTests : SceneTest
+{
+    private static void Hold(OVRInput.Button button, bool down) => OVRInput.SetButton(button, OVRInput.Controller.LTouch, down);
+
+    private static void PressPad(OVRInput.Button button)
+    {
+        Hold(button, true);
+        Frames();
+        Hold(button, false);
+        Frames();
+    }
+
+    private static void MoveHands(GameScene scene, Vector3 by)
+    {
+        scene.LeftHand.transform.localPosition += by;
+        scene.RightHand.transform.localPosition += by;
+    }
+
+    // Job 1 rule: SpawnPlayer1 spawns the debug rig without a headset, else the Oculus rig for a Rift and the Vive one otherwise.
+    [Theory]
+    [InlineData(false, "Oculus Rift S", "DebugPlayer(Clone)")]
+    [InlineData(true, "Oculus Rift S", "OculusRig(Clone)")]
+    [InlineData(true, null, "ViveRig(Clone)")]
+    public void SpawnPlayer1PicksTheRigByHeadset(bool present, string model, string rig)
+    {
+        UnityEngine.XR.XRDevice.isPresent = present;
+        UnityEngine.XR.XRDevice.model = model;
+        GameScene.Build();
+        SpawnPlayer1 spawner = Object.FindObjectOfType<SpawnPlayer1>();
+        GameScene.Set(spawner, "oculusPrefab", EngineHost.Prefab("OculusRig"));
+        GameScene.Set(spawner, "vivePrefab", EngineHost.Prefab("ViveRig"));
+        Frames();
+        foreach (string name in new[] { "DebugPlayer(Clone)", "OculusRig(Clone)", "ViveRig(Clone)" })
+            Assert.Equal(name == rig, GameObject.Find(name) != null);
+    }
+
+    // Job 2: holding One while swinging the hands moves the player by the hands' summed level distance.
+    [Fact]
+    public void SwingingTheHandsWithButtonOneWalks()
+    {
+        GameScene scene = GameScene.Build();
+        Frames(2);
+        Hold(OVRInput.Button.One, true);
+        Frames();
+        MoveHands(scene, new Vector3(0.01f, 0, 0));
+        Frames();
+        Assert.Equal(-0.02f * Frame * 50, scene.Player.transform.position.z, 4);
+    }
+
+    // Job 2 rule: height changes don't count, a new press starts without a jump, and an open diary stops walking.
+    [Fact]
+    public void WalkingIgnoresHeightRestartsCleanAndStopsWithTheDiary()
+    {
+        GameScene scene = GameScene.Build();
+        Frames(2);
+        Hold(OVRInput.Button.One, true);
+        Frames();
+        MoveHands(scene, new Vector3(0, 0.3f, 0));
+        Frames();
+        Hold(OVRInput.Button.One, false);
+        Frames();
+        MoveHands(scene, new Vector3(1, 0, 0));
+        Hold(OVRInput.Button.One, true);
+        Frames();
+        PressPad(OVRInput.Button.Start);
+        MoveHands(scene, new Vector3(1, 0, 0));
+        Frames();
+        Assert.Equal(Vector3.zero, scene.Player.transform.position);
+    }
+
+    // Job 2: LocomtionScript moves the character by the left hand's swing while One is held.
+    [Fact]
+    public void LocomtionScriptWalksByTheLeftHandsSwing()
+    {
+        GameObject body = null, left = null;
+        EngineHost.LoadScene(() =>
+        {
+            body = GameScene.Make("Body");
+            left = GameScene.Make("Left", null, new Vector3(-0.3f, 1.2f, 0));
+            LocomtionScript walk = GameScene.Make("Walk").AddComponent<LocomtionScript>();
+            GameScene.Set(walk, "character", body.AddComponent<CharacterController>());
+            GameScene.Set(walk, "LookATCam", GameScene.Make("Cam", null, new Vector3(0, 1.7f, 0)));
+            GameScene.Set(walk, "Left", left);
+        });
+        Frames();
+        Hold(OVRInput.Button.One, true);
+        Frames();
+        Assert.Equal(Vector3.zero, body.transform.position);
+        left.transform.position += new Vector3(0.1f, 0, 0);
+        Frames();
+        Assert.Equal(-0.1f * Frame * 10, body.transform.position.z, 5);
+    }
+
+    private static PlayerDebugController DebugRig()
+    {
+        GameScene.Build();
+        Frames(2);
+        PlayerDebugController rig = Object.FindObjectOfType<PlayerDebugController>();
+        GameScene.Set(rig, "speedTranslation", 2f);
+        GameScene.Set(rig, "speedRotation", 90f);
+        GameScene.Set(rig, "speedJump", 5f);
+        return rig;
+    }
+
+    // Job 3: on the ground the axes set the velocity, the mouse turns the body and pitches the camera, Escape quits.
+    [Fact]
+    public void DebugRigWalksLooksAndQuitsFromTheKeyboard()
+    {
+        PlayerDebugController rig = DebugRig();
+        Input.SetAxis("Vertical", 1);
+        Input.SetAxis("Horizontal", -0.5f);
+        Frames();
+        Assert.Equal(new Vector3(-1, 0, 2), rig.GetComponent<Rigidbody>().velocity);
+        Input.SetAxis("Vertical", 0);
+        Input.SetAxis("Horizontal", 0);
+        Input.SetAxis("Mouse X", 1);
+        Input.SetAxis("Mouse Y", 1);
+        Seconds(1);
+        Assert.Equal(90, rig.transform.eulerAngles.y, 0);
+        Assert.Equal(360 - 18, ((GameObject)EngineHost.GetField(rig, "cam")).transform.localEulerAngles.x, 0);
+        Press(KeyCode.Escape);
+        Assert.True(EngineHost.QuitRequested);
+    }
+
+    // Job 3 rule: no jump or walk off the ground; a jump is not cancelled by finding the ground again at once.
+    [Fact]
+    public void DebugRigJumpsOnlyFromTheGround()
+    {
+        PlayerDebugController rig = DebugRig();
+        Rigidbody body = rig.GetComponent<Rigidbody>();
+        rig.transform.position = new Vector3(0, 1, 0);
+        Input.SetAxis("Vertical", 1);
+        Input.PressButton("Jump");
+        Frames();
+        Input.ReleaseButton("Jump");
+        Assert.Equal(Vector3.zero, body.velocity);
+        rig.transform.position = Vector3.zero;
+        Input.PressButton("Jump");
+        Frames(10);
+        Assert.Equal(new Vector3(0, 5, 0), body.velocity);
+    }
+
+    // Job 4: Start opens the diary, freezes the rig and the left hand's sphere; Start again closes it and restores them.
+    [Fact]
+    public void StartButtonOpensAndClosesTheDiary()
+    {
+        GameScene scene = GameScene.Build();
+        Frames(2);
+        OVRPlayerController rig = scene.Player.GetComponent<OVRPlayerController>();
+        SphereCollider sphere = scene.LeftHand.GetComponentInChildren<SphereCollider>();
+        Assert.False(scene.Diary.activeSelf);
+        PressPad(OVRInput.Button.Start);
+        Assert.True(scene.Diary.activeSelf);
+        Assert.Equal((0f, 0f, false), (rig.Acceleration, rig.RotationAmount, sphere.enabled));
+        PressPad(OVRInput.Button.Start);
+        Assert.False(scene.Diary.activeSelf);
+        Assert.Equal((0.1f, 1.5f, true), (rig.Acceleration, rig.RotationAmount, sphere.enabled));
+    }
+
+    // Job 4 rule: Start toggles on the press edge only, and a Start held from the load does nothing until released.
+    [Fact]
+    public void HeldStartTogglesTheDiaryOnce()
+    {
+        Hold(OVRInput.Button.Start, true);
+        GameScene scene = GameScene.Build();
+        Frames(5);
+        Assert.False(scene.Diary.activeSelf);
+        Hold(OVRInput.Button.Start, false);
+        Frames();
+        Hold(OVRInput.Button.Start, true);
+        Frames(5);
+        Assert.True(scene.Diary.activeSelf);
+    }
+
+    // Job 19: time runs, L makes night, button Three steps the time by 0.2 and stops it (once per press).
+    [Fact]
+    public void DayRunsLKeyMakesNightAndButtonThreeSetsTheTime()
+    {
+        GameScene scene = GameScene.Build();
+        Seconds(6);
+        Assert.Equal(0.05f, scene.Cycle.currentTimeOfDay, 2);
+        Press(KeyCode.L);
+        Frames();
+        Assert.Equal(0.85f, scene.Cycle.currentTimeOfDay, 2);
+        Assert.Equal(0.25f, scene.Cycle.sun.intensity);
+        Hold(OVRInput.Button.Three, true);
+        Seconds(1);
+        Assert.Equal(0.2f, scene.Cycle.currentTimeOfDay);
+        Hold(OVRInput.Button.Three, false);
+        Frames();
+        Hold(OVRInput.Button.Three, true);
+        Seconds(1);
+        Assert.Equal(0.4f, scene.Cycle.currentTimeOfDay, 5);
+        Assert.Equal(1f, scene.Cycle.sun.intensity);
+    }
+
+    // Job 19 rule: the sun's pitch, intensity and colour follow the time of day.
+    [Theory]
+    [InlineData(0.1f, 0.25f, false)]
+    [InlineData(0.5f, 1f, true)]
+    [InlineData(0.72f, 1f, false)]
+    [InlineData(0.9f, 0.25f, false)]
+    public void SunFollowsTheTimeOfDay(float time, float intensity, bool dayColour)
+    {
+        GameScene scene = GameScene.Build();
+        scene.Cycle.SetTime(time, false);
+        Seconds(2);
+        Light sun = scene.Cycle.sun;
+        Assert.True(Quaternion.Angle(Quaternion.Euler(time * 360 - 90, 0, 0), sun.transform.localRotation) < 0.1f);
+        Assert.Equal(intensity, sun.intensity, 4);
+        Assert.Equal((dayColour ? Color.white : scene.Cycle.nightColor).ToString(), sun.color.ToString());
+        Assert.Equal(sun.color, scene.Cycle.sunBake.color);
+    }
+
+    // Job 19 rule: the day wraps to 0 at its end, even with time flow stopped.
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void DayWrapsToZero(bool flow)
+    {
+        GameScene scene = GameScene.Build();
+        scene.Cycle.SetTime(flow ? 0.9999f : 1f, flow);
+        Frames(2);
+        Assert.True(scene.Cycle.currentTimeOfDay < 0.001f);
+    }
+
+    // Job 20: a lit torch drains and goes dark when empty; a battery touching the player gives 50 and is used up.
+    [Fact]
+    public void TorchDrainsGoesDarkAndABatteryRechargesIt()
+    {
+        GameScene scene = GameScene.Build();
+        Frames();
+        Light light = scene.Torch.GetComponentInChildren<Light>();
+        Assert.False(light.enabled);
+        scene.Torch.torchLightOn = true;
+        Seconds(2);
+        Assert.True(light.enabled);
+        Assert.Equal(98, scene.Torch.TorchPower, 1);
+        scene.Torch.TorchPower = 0.01f;
+        Frames();
+        Assert.Equal((0f, false), (scene.Torch.TorchPower, light.enabled));
+        GameObject battery = Battery(new Vector3(0, 1, 3));
+        battery.transform.position = new Vector3(0, 1, 0);
+        Frames(2);
+        Assert.False(battery);
+        Assert.True(light.enabled);
+        Assert.Equal(50, scene.Torch.TorchPower, 0);
+    }
+
+    // Job 20 rule: H adds 50 up to 100; a battery touching anything but the player is kept.
+    [Fact]
+    public void HKeyIsCappedAndBatteriesOnlyChargeFromThePlayer()
+    {
+        GameScene scene = GameScene.Build();
+        Frames();
+        scene.Torch.TorchPower = 70;
+        Press(KeyCode.H);
+        Frames();
+        Assert.Equal(100, scene.Torch.TorchPower);
+        scene.Torch.TorchPower = 10;
+        GameObject battery = Battery(new Vector3(5, 1, 5));
+        battery.transform.position = new Vector3(5, 0, 5);
+        Frames(2);
+        Assert.True(battery);
+        Assert.Equal(10, scene.Torch.TorchPower);
+    }
+
+    private static GameObject Battery(Vector3 position)
+    {
+        GameObject battery = GameScene.Make("Battery", null, position);
+        battery.AddComponent<Rigidbody>();
+        GameScene.Box(battery, new Vector3(0.1f, 0.1f, 0.1f));
+        battery.AddComponent<TorchBattery>();
+        Frames();
+        return battery;
+    }
+
+    // Job 23: losing input focus freezes game time, getting it back resumes it.
+    [Fact]
+    public void LosingInputFocusPausesTheGame()
+    {
+        GameScene scene = GameScene.Build();
+        GameScene.Make("Pause").AddComponent<PauseOnInputLoss>();
+        Frames();
+        OVRManager.RaiseInputFocusLost();
+        float time = scene.Cycle.currentTimeOfDay;
+        Seconds(1);
+        Assert.Equal(time, scene.Cycle.currentTimeOfDay);
+        OVRManager.RaiseInputFocusAcquired();
+        Seconds(1);
+        Assert.True(scene.Cycle.currentTimeOfDay > time);
+    }
+}
