@@ -92,7 +92,7 @@ namespace UnityEngine
                 if (pair.Value is Component c && !(c is Transform)) Remap(c, map);
             }
             Transform t = root.transform;
-            if (parent != null) t.AttachTo(parent);
+            if (parent != null) { if (position.HasValue) t.AttachTo(parent); else t.AttachLocal(parent); } // no position: the original's local pose under the parent
             if (position.HasValue) { t.position = position.Value; t.rotation = rotation.Value; }
             foreach (GameObject go in copies) GameObject.Register(go);
             root.RefreshActivation();
