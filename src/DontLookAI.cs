@@ -10,6 +10,7 @@ public class DontLookAI : Entity
     bool stopCorountine = true;
 
     [SerializeField] float timeIdle = 0;
+    public float distanceStopAggro;
     [SerializeField] GameObject[] positions;
 
     private float currentTimeIdle = 0;
@@ -30,6 +31,7 @@ public class DontLookAI : Entity
         // Starts walking. AggroUpdate is never started here, so aggro comes only from
         // AggroVisionUpdate or from Damage.
         state = State.Walk;
+        maxDistance = distanceStopAggro;
     }
 
     // Update is called once per frame

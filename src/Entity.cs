@@ -377,6 +377,7 @@ public class Entity : MonoBehaviour, IDamage, IAttackAI, IAggroAI
     public void LaunchAttack()
     {
         targetAttack.GetComponent<IDamage>().Damage(damageDeal, false);
+        anim.SetBool("attack", false);
         timerCadence = 0;
     }
 

@@ -40,7 +40,6 @@ public class LeftArm : MonoBehaviour
                         if (b.frontDamage)
                         {
                             anim.SetTrigger("LArmDamagedF");
-                            anim.ResetTrigger("LArmDamagedF");
 
                         }
                         else

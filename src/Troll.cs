@@ -6,8 +6,11 @@ using UnityEngine.AI;
 /// </summary>
 public class Troll : Entity
 {
+    public float distanceStopAggro;
+
     void Start()
     {
+        maxDistance = distanceStopAggro;
         StartCoroutine("AggroUpdate", 0.2f);
         state = State.Idle;
 

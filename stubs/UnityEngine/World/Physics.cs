@@ -234,8 +234,10 @@ namespace UnityEngine
             }
 
             var events = new List<(Pair pair, bool trigger, string phase)>();
+            // As the engine does, a collider disabled, deactivated or destroyed while touching sends no exit.
             foreach (var old in touching)
-                if (!now.TryGetValue(old.Key, out bool kind) || kind != old.Value) events.Add((old.Key, old.Value, "Exit"));
+                if ((!now.TryGetValue(old.Key, out bool kind) || kind != old.Value) && old.Key.a.Live && old.Key.b.Live)
+                    events.Add((old.Key, old.Value, "Exit"));
             foreach (var pair in now)
                 events.Add((pair.Key, pair.Value, touching.TryGetValue(pair.Key, out bool was) && was == pair.Value ? "Stay" : "Enter"));
             touching = now;
