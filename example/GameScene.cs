@@ -9,7 +9,7 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class GameScene
 {
-    public GameObject Player, LeftHand, RightHand, Diary, Ground;
+    public GameObject Player, LeftHand, RightHand, Diary;
     public DataManager Data;
     public SpawnCollectable Loot;
     public SpawnCassette Cassettes;
@@ -29,9 +29,7 @@ public class GameScene
 
     private void Fill()
     {
-        Ground = Make("Ground");
-        Box(Ground, new Vector3(100, 1, 100));
-        Ground.transform.position = new Vector3(0, -0.5f, 0);
+        Box(Make("Ground", null, new Vector3(0, -0.5f, 0)), new Vector3(100, 1, 100));
 
         Player = Make("Player");
         Player.tag = "Player";
@@ -139,7 +137,7 @@ public class GameScene
     }
 
     /// <summary>An audio tape: a grabbable item that plays when held.</summary>
-    public static GameObject Tape(int index)
+    private static GameObject Tape(int index)
     {
         GameObject tape = Item("Cassette" + index, 60 + index);
         tape.AddComponent<PlayAudioTape>().audioTape = index;

@@ -10,13 +10,9 @@ public interface IGrabbable
     int StatePose { get; set; }
     GameObject HandOffset { get; set; }
     GameObject HandOffsetRot { get; set; }
-    bool ISFullGrabbable { get; set; }
     bool IsInHand { get; set; }
     bool Isdrop { get; set; }
     bool IsCatch { get; set; }
     bool handRight { get; set; }
-    Rigidbody RB { get; set; }
-    bool LerpHand { get; set; }
-    GameObject Offset { get; set; }
     OVRInput.Controller m_controller { get; set; }
 }

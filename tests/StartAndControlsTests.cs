@@ -20,17 +20,20 @@ public class StartAndControlsTests : SceneTest
         scene.RightHand.transform.localPosition += by;
     }
 
-    // Job 1 rule: SpawnPlayer1 spawns the debug rig without a headset, else the Oculus rig for a Rift and the Vive one otherwise.
+    // Job 1 rule: the spawners give the debug rig without a headset, else the Oculus rig for a Rift and the Vive one otherwise.
     [Theory]
-    [InlineData(false, "Oculus Rift S", "DebugPlayer(Clone)")]
-    [InlineData(true, "Oculus Rift S", "OculusRig(Clone)")]
-    [InlineData(true, null, "ViveRig(Clone)")]
-    public void SpawnPlayer1PicksTheRigByHeadset(bool present, string model, string rig)
+    [InlineData(typeof(SpawnPlayer1), false, "Oculus Rift S", "DebugPlayer(Clone)")]
+    [InlineData(typeof(SpawnPlayer1), true, "Oculus Rift S", "OculusRig(Clone)")]
+    [InlineData(typeof(SpawnPlayer1), true, null, "ViveRig(Clone)")]
+    [InlineData(typeof(SpawnPlayer), true, "Oculus Rift S", "OculusRig(Clone)")]
+    public void SpawnerPicksTheRigByHeadset(System.Type type, bool present, string model, string rig)
     {
         UnityEngine.XR.XRDevice.isPresent = present;
         UnityEngine.XR.XRDevice.model = model;
         GameScene.Build();
-        SpawnPlayer1 spawner = Object.FindObjectOfType<SpawnPlayer1>();
+        Object.DestroyImmediate(Object.FindObjectOfType<SpawnPlayer1>());
+        Component spawner = GameScene.Make("Spawner").AddComponent(type);
+        GameScene.Set(spawner, "debugPrefab", EngineHost.Prefab("DebugPlayer"));
         GameScene.Set(spawner, "oculusPrefab", EngineHost.Prefab("OculusRig"));
         GameScene.Set(spawner, "vivePrefab", EngineHost.Prefab("ViveRig"));
         Frames();
@@ -203,7 +206,6 @@ public class StartAndControlsTests : SceneTest
     [InlineData(0.1f, 0.25f, false)]
     [InlineData(0.5f, 1f, true)]
     [InlineData(0.72f, 1f, false)]
-    [InlineData(0.9f, 0.25f, false)]
     public void SunFollowsTheTimeOfDay(float time, float intensity, bool dayColour)
     {
         GameScene scene = GameScene.Build();

@@ -3,6 +3,7 @@ using Xunit;
 
 public class StartTests : SceneTest
 {
+    // Job 1: the managers come up and find each other, the loot spots fill, the ambiance and the opening voice play.
     [Fact]
     public void GameStartsWithLootAmbianceAndOpeningVoice()
     {
@@ -11,5 +12,12 @@ public class StartTests : SceneTest
         foreach (Transform spot in scene.Loot.transform) Assert.Equal(1, spot.childCount);
         Assert.Contains("event:/AmbianceBase", FMODUnity.RuntimeManager.Started);
         Assert.Contains("event:/VoicecCarBroken", FMODUnity.RuntimeManager.Started);
+        Assert.Same(scene.Player.GetComponent<PlayerStats>(), scene.Data.GetPlayer());
+        Assert.Same(scene.LeftHand.GetComponentInChildren<FinalHandScript>(), InputManager.Instance.grabL);
+        Assert.NotNull(Object.FindObjectOfType<PlayerDebugController>());
+        RefManager refs = RefManager.Instance;
+        Frames();
+        Assert.Same(scene.RightHand, refs.AnchorRightHandRef);
+        Assert.Equal("CustomHandLeft", refs.LeftHandRef.name);
     }
 }
