@@ -6,9 +6,9 @@ using UnityEngine;
 
 namespace FMOD.Studio
 {
-    public enum PLAYBACK_STATE { PLAYING, SUSTAINING, STOPPED, STARTING, STOPPING }
+    public enum PLAYBACK_STATE { PLAYING, STOPPED }
 
-    public enum STOP_MODE { ALLOWFADEOUT, IMMEDIATE }
+    public enum STOP_MODE { }
 
     /// <summary>
     /// A handle to one playback. Copies share it; a default (never created) instance reports STOPPED.
@@ -54,16 +54,6 @@ namespace FMOD.Studio
             return RESULT.OK;
         }
 
-        /// <summary>The current 3D attributes; an attached instance takes its object's pose first.</summary>
-        public RESULT get3DAttributes(out ATTRIBUTES_3D attributes)
-        {
-            attributes = default(ATTRIBUTES_3D);
-            if (playback == null) return RESULT.ERR_INVALID_HANDLE;
-            Follow();
-            attributes = playback.attributes;
-            return RESULT.OK;
-        }
-
         public RESULT getPlaybackState(out PLAYBACK_STATE state)
         {
             state = PLAYBACK_STATE.STOPPED;
@@ -102,15 +92,6 @@ namespace FMOD.Studio
         {
             if (path == null) return RESULT.ERR_INVALID_HANDLE;
             FMODUnity.RuntimeManager.BusVolumes[path] = volume;
-            return RESULT.OK;
-        }
-
-        /// <summary>The volume last set on this bus (1 if never set).</summary>
-        public RESULT getVolume(out float volume)
-        {
-            volume = 1f;
-            if (path == null) return RESULT.ERR_INVALID_HANDLE;
-            if (FMODUnity.RuntimeManager.BusVolumes.TryGetValue(path, out float v)) volume = v;
             return RESULT.OK;
         }
     }

@@ -21,8 +21,6 @@ namespace UnityEngine
         public int layer { get; set; }
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, true) { }
 
         internal GameObject(string name, bool register)
@@ -73,8 +71,6 @@ namespace UnityEngine
         public T GetComponent<T>() => Matching<T>(new[] { this }).FirstOrDefault();
 
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
-
-        public T[] GetComponents<T>() => Matching<T>(new[] { this }).ToArray();
 
         public T GetComponentInChildren<T>() => Matching<T>(Descendants(this, false)).FirstOrDefault();
 

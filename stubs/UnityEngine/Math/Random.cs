@@ -35,31 +35,5 @@ namespace UnityEngine
                 }
             }
         }
-
-        /// <summary>Uniform point on the unit sphere surface.</summary>
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    var p = insideUnitSphere;
-                    float m = p.sqrMagnitude;
-                    if (m > 1e-6f) return p / (float)System.Math.Sqrt(m);
-                }
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    var p = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-                    if (p.sqrMagnitude <= 1f) return p;
-                }
-            }
-        }
     }
 }

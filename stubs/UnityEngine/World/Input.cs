@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0, Escape = 27, H = 104, K = 107, L = 108, U = 117,
+        Escape = 27, H = 104, K = 107, L = 108, U = 117,
         Keypad0 = 256, Keypad1 = 257, Keypad2 = 258, Keypad3 = 259, Keypad4 = 260,
     }
 

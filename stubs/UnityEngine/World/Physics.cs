@@ -29,7 +29,7 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        public Vector3 center { get; set; }
+        public Vector3 center { get; }
         public float radius { get; set; } = 0.5f;
 
         internal override Shape WorldShape()
@@ -43,7 +43,7 @@ namespace UnityEngine
     public class CharacterController : Collider
     {
         public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
+        public float radius { get; } = 0.5f;
         public float height { get; set; } = 2f;
 
         internal override Shape WorldShape()
@@ -59,7 +59,7 @@ namespace UnityEngine
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
         public bool isKinematic { get; set; }
-        public Vector3 position { get => transform.position; set => transform.position = value; }
+        public Vector3 position { get => transform.position; }
     }
 
     /// <summary>What a collision message says about the other side.</summary>
@@ -69,7 +69,6 @@ namespace UnityEngine
         public Collider collider { get; }
         public Rigidbody rigidbody { get; }
         public GameObject gameObject => rigidbody != null ? rigidbody.gameObject : collider.gameObject;
-        public Transform transform => gameObject.transform;
     }
 
     public struct RaycastHit
@@ -78,7 +77,6 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
         public float distance { get; set; }
         public Collider collider { get; internal set; }
-        public Transform transform => collider == null ? null : (collider.attachedRigidbody ?? (Component)collider).transform;
     }
 
     public struct LayerMask
@@ -181,7 +179,6 @@ namespace UnityEngine
             public readonly Collider a, b;
             public Pair(Collider a, Collider b) { this.a = a; this.b = b; }
             public bool Equals(Pair o) => (ReferenceEquals(a, o.a) && ReferenceEquals(b, o.b)) || (ReferenceEquals(a, o.b) && ReferenceEquals(b, o.a));
-            public override bool Equals(object o) => o is Pair p && Equals(p);
             public override int GetHashCode()
                 => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(a) ^ System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(b);
         }

@@ -45,10 +45,8 @@ namespace UnityEngine
         public void SetInt(string name, int value) => numbers[name] = value;
         public int GetInt(string name) => numbers.TryGetValue(name, out float v) ? (int)v : 0;
         public void SetOverrideTag(string tag, string value) => tags[tag] = value;
-        public string GetTag(string tag, bool searchFallbacks) => tags.TryGetValue(tag, out string v) ? v : "";
         public void EnableKeyword(string keyword) => keywords.Add(keyword);
         public void DisableKeyword(string keyword) => keywords.Remove(keyword);
-        public bool IsKeywordEnabled(string keyword) => keywords.Contains(keyword);
     }
 
     public class Mesh : Object
@@ -68,18 +66,12 @@ namespace UnityEngine
         }
 
         // Arrays go in and out as copies, as in the engine.
-        public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])value.Clone(); }
         public Vector3[] normals { get => (Vector3[])norms.Clone(); set => norms = (Vector3[])value.Clone(); }
         public int[] triangles { get => subMeshes.SelectMany(t => t).ToArray(); set => subMeshes = new List<int[]> { (int[])value.Clone() }; }
 
         public int subMeshCount
         {
             get => subMeshes.Count;
-            set
-            {
-                while (subMeshes.Count < value) subMeshes.Add(new int[0]);
-                if (subMeshes.Count > value) subMeshes.RemoveRange(value, subMeshes.Count - value);
-            }
         }
 
         public int[] GetTriangles(int submesh) => (int[])subMeshes[submesh].Clone();
@@ -101,7 +93,6 @@ namespace UnityEngine
                 else if (!ReferenceEquals(shared.owner, this)) shared = new Mesh(shared) { owner = this };
                 return shared;
             }
-            set => shared = value;
         }
     }
 
@@ -160,10 +151,10 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView { get; set; } = 60f;
-        public float aspect { get; set; } = 16f / 9f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
+        public float fieldOfView { get; } = 60f;
+        public float aspect { get; } = 16f / 9f;
+        public float nearClipPlane { get; } = 0.3f;
+        public float farClipPlane { get; } = 1000f;
 
         /// <summary>The first enabled camera on an active object tagged "MainCamera".</summary>
         public static Camera main
@@ -215,7 +206,6 @@ namespace UnityEngine.Rendering
 {
     public enum BlendMode
     {
-        Zero = 0, One = 1, DstColor = 2, SrcColor = 3, OneMinusDstColor = 4, SrcAlpha = 5,
-        OneMinusSrcColor = 6, DstAlpha = 7, OneMinusDstAlpha = 8, SrcAlphaSaturate = 9, OneMinusSrcAlpha = 10,
+        Zero = 0, One = 1, OneMinusSrcAlpha = 10,
     }
 }

@@ -8,8 +8,6 @@ namespace UnityEngine.UI
 
     public class Image : MonoBehaviour
     {
-        public Color color { get; set; } = Color.white;
-        public float fillAmount { get; set; } = 1f;
     }
 }
 
