@@ -21,6 +21,7 @@ public class CombatTests : SceneTest
     public void SwungPipeHitsGouleOncePerContactWithBlood()
     {
         Goule goule = Still(Goule(new Vector3(0, 0, 6)));
+        GameScene.Box(GameScene.Make("Chest", goule.gameObject, new Vector3(0, 1.5f, 0)), new Vector3(0.6f, 0.3f, 0.6f));
         MeleeWeapon pipe = Pipe(new Vector3(-1, 1.5f, 6), trigger: false);
         pipe.GetComponent<Rigidbody>().velocity = new Vector3(2, 0, 0);
         Seconds(0.5f);

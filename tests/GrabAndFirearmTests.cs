@@ -92,6 +92,7 @@ public class GrabAndFirearmTests : SceneTest
         Assert.Equal(30, hand.CurrentCandidatePose);
 
         gun.GetComponentInChildren<ShootSniperAnimScript>().FireSniper();
+        Assert.NotNull(GameObject.Find("Flash(Clone)"));
         Assert.Equal(6, gun.GetComponent<Ammo_Manager>().TotalBullet);
         Assert.Contains("event:/ShotGunStandar", FMODUnity.RuntimeManager.Started);
         Assert.Contains("event:/Ejectwav", FMODUnity.RuntimeManager.Started);
@@ -188,6 +189,29 @@ public class GrabAndFirearmTests : SceneTest
         Assert.Null(chamber.GetComponentInChildren<IdObject>());
         Assert.Contains("event:/EjectSnipe", FMODUnity.RuntimeManager.Started);
         Assert.False(ammo.emptyBullet);
+    }
+
+    [Fact]
+    public void MunSlotHoldsAMagazineForThePistolWhichIsGrabbedWhereItIs()
+    {
+        GameScene scene = Build();
+        Frames();
+        scene.Inventory.AddAmmo("9mm", 1);
+        GameObject mag = EngineHost.Prefab("Mag", typeof(Rigidbody), typeof(IdObject), typeof(MagazineGrabScript));
+        Box(mag, 0.05f);
+        GameObject slot = Make("MunSlot", scene.Player, new Vector3(-0.3f, 0.8f, 0.3f));
+        Set(slot.AddComponent<MunSlot>(), "ChargeurGun", mag);
+        Grab(scene.RightHand, Gun<FireWeaponGrabbable>(23, 0).gameObject, R);
+        Frames();
+        Transform clone = slot.transform.GetChild(0);
+        Assert.True(clone.GetComponent<Rigidbody>().isKinematic);
+
+        clone.position = scene.LeftHand.transform.position + new Vector3(0.05f, 0, 0);
+        Frames();
+        OVRInput.SetAxis(Grip, L, 1f);
+        Frames(5);
+        Assert.Same(Hand(scene.LeftHand).transform, clone.parent);
+        Assert.Equal(0.05f, clone.localPosition.x, 4);
     }
 
     [Fact]

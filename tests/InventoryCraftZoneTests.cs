@@ -33,6 +33,7 @@ public class InventoryCraftZoneTests : SceneTest
         Assert.False(bandage.activeSelf);
         Assert.Equal(1, Inv.Stockaccessories()["Bandage"]);
 
+        ((GameObject[])EngineHost.GetField(Inv, "usables"))[0].GetComponent<Rigidbody>().isKinematic = false;
         Assert.Equal(1, Inv.GetAccesories("Bandage", 1));
         GameObject spawned = GameObject.Find("Usable0(Clone)");
         Assert.True(spawned.GetComponent<Rigidbody>().isKinematic);
@@ -78,6 +79,8 @@ public class InventoryCraftZoneTests : SceneTest
         Assert.Equal(1, Inv.GetPage("Watch Page", 1));
         Assert.True(GameObject.Find("Special2(Clone)").GetComponent<Rigidbody>().isKinematic);
         Assert.True(GameObject.Find("Page4(Clone)").GetComponent<Rigidbody>().isKinematic);
+        Assert.True(GameObject.Find("Special2(Clone)").GetComponent<TempUpdateCollectable>());
+        Assert.True(GameObject.Find("Page4(Clone)").GetComponent<TempUpdateCollectable>());
     }
 
     [Fact]

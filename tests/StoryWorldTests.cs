@@ -221,6 +221,23 @@ public class StoryWorldTests : SceneTest
         Assert.Empty(ambiances);
     }
 
+    /// <summary>The game's only observer, SoundEntity, reads a position and drops it, so a counter stands in.</summary>
+    private class Counter : Observer { public int Calls; public override void OnNotify() => Calls++; }
+
+    [Fact]
+    public void SubjectNotifiesEachAddedObserverUntilRemoved()
+    {
+        var subject = new Subject();
+        Counter a = GameScene.Make("A").AddComponent<Counter>(), b = GameScene.Make("B").AddComponent<Counter>();
+        subject.AddObserver(a);
+        subject.AddObserver(b);
+        subject.AddObserver(b);
+        subject.Notify();
+        subject.RemoveObserver(b);
+        subject.Notify();
+        Assert.Equal((2, 3), (a.Calls, b.Calls));
+    }
+
     private static GameObject Prefab(string name) => EngineHost.Prefab(name);
 
     private static string Held(Transform spot) => spot.childCount == 0 ? "" : spot.GetChild(0).name;
