@@ -11,6 +11,6 @@ namespace FMOD
     /// <summary>Where a sound is and how it moves, as FMOD's 3D panning reads it.</summary>
     public struct ATTRIBUTES_3D
     {
-        public VECTOR position, velocity, forward, up;
+        public VECTOR position, forward, up;
     }
 }

@@ -24,7 +24,7 @@ namespace FMODUnity
         /// <summary>The instance's 3D position follows the transform while it plays.</summary>
         public static void AttachInstanceToGameObject(EventInstance instance, Transform transform, Rigidbody rigidBody)
         {
-            instance.Attach(transform, rigidBody);
+            instance.Attach(transform);
         }
     }
 

@@ -23,7 +23,8 @@ namespace FMOD.Studio
             public bool started;
             public float startTime, length;
             public Transform follow;
-            public Rigidbody followBody;
+
+            public bool Playing => started && Time.time - startTime < length;
         }
 
         internal Playback playback;
@@ -58,26 +59,22 @@ namespace FMOD.Studio
         {
             state = PLAYBACK_STATE.STOPPED;
             if (playback == null) return RESULT.ERR_INVALID_HANDLE;
-            if (playback.started && Time.time - playback.startTime < playback.length) state = PLAYBACK_STATE.PLAYING;
+            if (playback.Playing) state = PLAYBACK_STATE.PLAYING;
             Follow();
             return RESULT.OK;
         }
 
-        internal void Attach(Transform transform, Rigidbody rigidbody)
+        internal void Attach(Transform transform)
         {
             if (playback == null) return;
             playback.follow = transform;
-            playback.followBody = rigidbody;
             Follow();
         }
 
-        /// <summary>While it plays, an attached instance moves with its transform (and its rigidbody's velocity).</summary>
+        /// <summary>While it plays, an attached instance moves with its transform.</summary>
         private void Follow()
         {
-            if (playback.follow == null || !playback.started || Time.time - playback.startTime >= playback.length) return;
-            ATTRIBUTES_3D a = FMODUnity.RuntimeUtils.To3DAttributes(playback.follow);
-            if (playback.followBody != null) a.velocity = FMODUnity.RuntimeUtils.ToFMODVector(playback.followBody.velocity);
-            playback.attributes = a;
+            if (playback.follow != null && playback.Playing) playback.attributes = FMODUnity.RuntimeUtils.To3DAttributes(playback.follow);
         }
     }
 
