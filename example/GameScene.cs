@@ -66,13 +66,14 @@ public class GameScene
         }
         Set(Cassettes, "cassettes", tapes);
         Cassette0 = Instantiated(Tape(0), new Vector3(1, 0, 1));
+        Cassette0.SetActive(false);
         GouleDead = Make("GouleDead", null, new Vector3(2, 0, 2));
         GouleEnd = Goule("GouleEnd", new Vector3(40, 0, 40));
         GameObject startAssets = Make("StartAssets");
 
         Inventory = Make("Inventory").AddComponent<InventoryManager>();
-        Set(Inventory, "usables", Items("Usable", 8));
-        Set(Inventory, "specialEquip", Items("Special", 3));
+        Set(Inventory, "usables", Stored("Usable", 31, 39, 310, 311, 315, 44, 43, 42));
+        Set(Inventory, "specialEquip", Stored("Special", 51, 52, 53));
         Set(Inventory, "pagesTutorial", Items("Page", 5));
         Set(Inventory, "spawnUsables", Make("SpawnUsables", Player, new Vector3(0, 1, 0.5f)));
         GameObject craft = Make("Craft");
@@ -80,11 +81,11 @@ public class GameScene
         craft.AddComponent<PlayerCraftingScript>();
 
         GameObject pools = Make("Pools");
-        Set(pools.AddComponent<Ammo>(), "ammoList", new List<GameObject>(Items("Ammo", 2)));
+        Set(pools.AddComponent<Ammo>(), "ammoList", new List<GameObject>(Stored("Ammo", 110, 111)));
         Weapon weapon = pools.AddComponent<Weapon>();
         Set(weapon, "weaponsCacList", new List<GameObject>(Items("Melee", 2, "Weapon")));
         Set(weapon, "weaponsDistList", new List<GameObject>(Items("Gun", 2, "Weapon")));
-        Set(pools.AddComponent<Resource>(), "resourceList", new List<GameObject>(Items("Resource", 3)));
+        Set(pools.AddComponent<Resource>(), "resourceList", new List<GameObject>(Stored("Resource", 11, 12, 13, 14, 15, 16, 17, 18)));
         Set(pools.AddComponent<Comsumable>(), "comsumableList", new List<GameObject>(Items("Consumable", 2)));
         GameObject loot = Make("SpawnCollectable");
         Loot = Set(loot.AddComponent<SpawnCollectable>(), "nbIndex", 5);
@@ -119,7 +120,11 @@ public class GameScene
 
         SpawnPlayer1 spawner = Make("SpawnPlayer").AddComponent<SpawnPlayer1>();
         GameObject debugRig = EngineHost.Prefab("DebugPlayer", typeof(Rigidbody), typeof(PlayerDebugController));
-        Set(debugRig.GetComponent<PlayerDebugController>(), "cam", Child(debugRig, "DebugCamera"));
+        Box(debugRig, new Vector3(0.5f, 1.8f, 0.5f)).center = new Vector3(0, 0.9f, 0);
+        PlayerDebugController controls = Set(debugRig.GetComponent<PlayerDebugController>(), "cam", Child(debugRig, "DebugCamera"));
+        Set(controls, "speedRotation", 90f);
+        Set(controls, "speedTranslation", 2f);
+        Set(controls, "speedJump", 5f);
         Set(spawner, "debugPrefab", debugRig);
     }
 
@@ -183,6 +188,20 @@ public class GameScene
     {
         var items = new GameObject[count];
         for (int i = 0; i < count; i++) items[i] = Item(name + i, 10 + i, tag);
+        return items;
+    }
+
+    /// <summary>Prefabs of what the inventory stores, by their IDs; an ID's first digit is its class, as in SlotInventory's table.</summary>
+    private static GameObject[] Stored(string name, params int[] ids)
+    {
+        var items = new GameObject[ids.Length];
+        for (int i = 0; i < ids.Length; i++)
+        {
+            items[i] = Item(name + i, ids[i]);
+            int kind = ids[i];
+            while (kind >= 10) kind /= 10;
+            items[i].GetComponent<IdObject>().Class = (IdObject.ClassItem)kind;
+        }
         return items;
     }
 

@@ -204,6 +204,7 @@ public class SpawnCollectable : MonoBehaviour
                     GameObject tmpGO = transform.GetChild(i).gameObject;
                     transform.GetChild(i).transform.parent = null;
                     Destroy(tmpGO);
+                    i--;
                 }
                 else
                 {

@@ -173,12 +173,13 @@ public class CombatTests : SceneTest
     [Theory]
     [InlineData(typeof(Goule))]
     [InlineData(typeof(Cuirasse))]
-    public void WandererWalksToRandomPointsWithinItsRadius(Type type)
+    public void WandererWalksToRandomPointsOnTheGroundWithinItsRadius(Type type)
     {
         Entity mob = Enemy(type, new Vector3(0, 0, 10), 0);
         Seconds(4.5f);
         Vector3 moved = mob.transform.position - new Vector3(0, 0, 10);
         Assert.InRange(new Vector2(moved.x, moved.z).magnitude, 0.1f, 5);
+        Assert.Equal(0, moved.y);
     }
 
     [Theory]
@@ -233,7 +234,7 @@ public class CombatTests : SceneTest
     }
 
     [Fact]
-    public void MobSpawnerPlacesARoundedUpCountWithinRange()
+    public void MobSpawnerPlacesARoundedUpCountOnTheGroundWithinRange()
     {
         MobSpawner spawner = GameScene.Make("Spawner", null, new Vector3(20, 0, 20)).AddComponent<MobSpawner>();
         spawner.mob = EngineHost.Prefab("Mob", typeof(NavMeshAgent), typeof(Animator), typeof(Goule));
@@ -241,7 +242,11 @@ public class CombatTests : SceneTest
         spawner.number = 2.5f;
         Frames(1);
         Assert.Equal(3, spawner.transform.childCount);
-        foreach (Transform mob in spawner.transform) Assert.InRange(Vector3.Distance(mob.position, spawner.transform.position), 0, 4);
+        foreach (Transform mob in spawner.transform)
+        {
+            Assert.InRange(Vector3.Distance(mob.position, spawner.transform.position), 0, 4);
+            Assert.Equal(0, mob.position.y);
+        }
     }
 
     // Job 12: the player is hurt, healed, killed and brought back to the start by the fade's animation events.

@@ -25,7 +25,7 @@ public class InventoryCraftZoneTests : SceneTest
     // ---- Job 9: inventory ----
 
     [Fact]
-    public void ItemDroppedInTheSlotIsStoredThenTakenOutAsKinematicPrefab()
+    public void ItemDroppedInTheSlotIsStoredTakenOutAsKinematicPrefabAndStoredAgain()
     {
         Trigger<SlotInventory>("Slot", scene.LeftHand.transform.position, 0.5f);
         GameObject bandage = Grab(scene.LeftHand, Prefab(31));
@@ -41,6 +41,12 @@ public class InventoryCraftZoneTests : SceneTest
         Seconds(15.1f);
         Assert.False(spawned.GetComponent<Rigidbody>().isKinematic);
         Assert.False(spawned.GetComponent<TempUpdateCollectable>());
+
+        spawned.transform.position = scene.LeftHand.transform.position;
+        Frames(2);
+        Grip(scene.LeftHand, 1);
+        Grip(scene.LeftHand, 0);
+        Assert.Equal(1, Inv.Stockaccessories()["Bandage"]);
     }
 
     [Fact]

@@ -102,22 +102,27 @@ public class StartAndControlsTests : SceneTest
     {
         GameScene.Build();
         Frames(2);
-        PlayerDebugController rig = Object.FindObjectOfType<PlayerDebugController>();
-        GameScene.Set(rig, "speedTranslation", 2f);
-        GameScene.Set(rig, "speedRotation", 90f);
-        GameScene.Set(rig, "speedJump", 5f);
-        return rig;
+        return Object.FindObjectOfType<PlayerDebugController>();
     }
 
-    // Job 3: on the ground the axes set the velocity, the mouse turns the body and pitches the camera, Escape quits.
+    private static void Jump()
+    {
+        Input.PressButton("Jump");
+        Frames();
+        Input.ReleaseButton("Jump");
+    }
+
+    // Job 3: on the ground the axes set the velocity, the mouse turns the body and pitches the camera, a jump lands back
+    // on the ground under gravity and can be made again, Escape quits.
     [Fact]
-    public void DebugRigWalksLooksAndQuitsFromTheKeyboard()
+    public void DebugRigWalksLooksJumpsLandsAndQuitsFromTheKeyboard()
     {
         PlayerDebugController rig = DebugRig();
+        Rigidbody body = rig.GetComponent<Rigidbody>();
         Input.SetAxis("Vertical", 1);
         Input.SetAxis("Horizontal", -0.5f);
         Frames();
-        Assert.Equal(new Vector3(-1, 0, 2), rig.GetComponent<Rigidbody>().velocity);
+        Assert.Equal(new Vector3(-1, 0, 2), body.velocity);
         Input.SetAxis("Vertical", 0);
         Input.SetAxis("Horizontal", 0);
         Input.SetAxis("Mouse X", 1);
@@ -125,26 +130,33 @@ public class StartAndControlsTests : SceneTest
         Seconds(1);
         Assert.Equal(90, rig.transform.eulerAngles.y, 0);
         Assert.Equal(360 - 18, ((GameObject)EngineHost.GetField(rig, "cam")).transform.localEulerAngles.x, 0);
+        Jump();
+        Seconds(0.5f);
+        Assert.InRange(rig.transform.position.y, 1, 1.3f);
+        Seconds(1);
+        Assert.Equal(0, rig.transform.position.y, 2);
+        Jump();
+        Assert.Equal(5, body.velocity.y);
         Press(KeyCode.Escape);
         Assert.True(EngineHost.QuitRequested);
     }
 
-    // Job 3 rule: no jump or walk off the ground; a jump is not cancelled by finding the ground again at once.
+    // Job 3 rule: the jump is not cancelled by finding the ground at once; in the air Jump is refused, both during the
+    // jump's 0.8 s and after, and the axes don't steer.
     [Fact]
     public void DebugRigJumpsOnlyFromTheGround()
     {
         PlayerDebugController rig = DebugRig();
         Rigidbody body = rig.GetComponent<Rigidbody>();
-        rig.transform.position = new Vector3(0, 1, 0);
+        Jump();
+        Seconds(0.3f);
         Input.SetAxis("Vertical", 1);
-        Input.PressButton("Jump");
-        Frames();
-        Input.ReleaseButton("Jump");
-        Assert.Equal(Vector3.zero, body.velocity);
-        rig.transform.position = Vector3.zero;
-        Input.PressButton("Jump");
-        Frames(10);
-        Assert.Equal(new Vector3(0, 5, 0), body.velocity);
+        Jump();
+        Assert.InRange(body.velocity.y, 1, 3);
+        Assert.Equal(0, body.velocity.z);
+        Seconds(0.55f);
+        Jump();
+        Assert.True(body.velocity.y < -3);
     }
 
     // Job 4: Start opens the diary, freezes the rig and the left hand's sphere; Start again closes it and restores them.

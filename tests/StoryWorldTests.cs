@@ -34,7 +34,9 @@ public class StoryWorldTests : SceneTest
         GameScene scene = GameScene.Build();
         Frames(2);
         GameObject oldLoot = scene.Loot.transform.GetChild(0).GetChild(0).gameObject;
+        Assert.Equal("Weapon", scene.Loot.transform.GetChild(1).GetChild(0).tag);
 
+        Press(KeyCode.K);
         Grab(scene, scene.Cassette0);
         Frames(30);
 
@@ -45,6 +47,8 @@ public class StoryWorldTests : SceneTest
         Assert.StartsWith("Cassette1", scene.Cassettes.transform.GetChild(0).GetChild(0).name);
         Assert.True(oldLoot == null);
         Assert.Equal(1, scene.Loot.transform.GetChild(0).childCount);
+        // The weapon's spot is gone; the resources-only spot after it is refilled, not skipped.
+        Assert.StartsWith("Resource", scene.Loot.transform.GetChild(1).GetChild(0).name);
 
         Press(KeyCode.U);
         Frames();
@@ -75,9 +79,8 @@ public class StoryWorldTests : SceneTest
         GameObject zone = Trigger("SleepZone", new Vector3(0, 1, 8), new Vector3(2, 2, 2));
         zone.AddComponent<TransitionSleep>();
         Trigger("Entrance", new Vector3(0, 1, 8), new Vector3(2, 2, 2)).AddComponent<PlaySoundEntrance>();
-        scene.Cassette0.SetActive(false);
         Frames(2);
-        Assert.False(scene.GouleDead.activeSelf);
+        Assert.False(scene.Cassette0.activeSelf || scene.GouleDead.activeSelf);
 
         scene.Player.transform.position = new Vector3(0, 0, 8);
         Frames(2);

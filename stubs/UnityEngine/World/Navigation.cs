@@ -1,4 +1,4 @@
-// Stand-in for the engine: navigation with no baked navmesh (the ground is all walkable, agents walk straight).
+// Stand-in for the engine: navigation with no baked navmesh (the top of the ground's solid colliders is all walkable, agents walk straight).
 using UnityEngine;
 
 namespace UnityEngine.AI
@@ -47,10 +47,23 @@ namespace UnityEngine.AI
     {
         public const int AllAreas = -1;
 
+        // The walkable ground: the top of a solid collider that does not move (no rigidbody, character or agent), found
+        // straight below or above the point within maxDistance; the highest one where several are.
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
-            hit = new NavMeshHit { position = sourcePosition };
-            return true;
+            hit = default;
+            Vector3 from = sourcePosition + Vector3.up * maxDistance;
+            float nearest = 2f * maxDistance;
+            bool found = false;
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+            {
+                if (!c.enabled || c.isTrigger || c.attachedRigidbody != null || c is CharacterController || c.GetComponentInParent<NavMeshAgent>() != null) continue;
+                if (!c.WorldShape().Ray(from, Vector3.down, out float t, out _) || t > nearest) continue;
+                nearest = t;
+                found = true;
+            }
+            if (found) hit = new NavMeshHit { position = from + Vector3.down * nearest };
+            return found;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the engine: physics without a solver (colliders as world shapes, bodies moved by their velocity, trigger and collision messages, overlap and ray queries).
+// Stand-in for the engine: physics without a solver (colliders as world shapes, bodies moved by their velocity under gravity, trigger and collision messages, overlap and ray queries).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -101,6 +101,9 @@ namespace UnityEngine
         public Vector3 Hi => box ? max : max + Vector3.one * r;
         public float MinSize => box ? Math.Min(max.x - min.x, Math.Min(max.y - min.y, max.z - min.z)) : 2f * r;
         public Shape Moved(Vector3 d) => new Shape { box = box, min = min + d, max = max + d, r = r };
+        public Shape Shrunk(float s) => box
+            ? new Shape { box = true, min = Vector3.Min(min + Vector3.one * s, (min + max) * 0.5f), max = Vector3.Max(max - Vector3.one * s, (min + max) * 0.5f) }
+            : new Shape { min = min, max = max, r = Math.Max(0f, r - s) };
         public Shape SweptBounds(Vector3 d) => new Shape { box = true, min = Vector3.Min(Lo, Lo + d), max = Vector3.Max(Hi, Hi + d) };
 
         private static float Gap(float a0, float a1, float b0, float b1) => Math.Max(0f, Math.Max(b0 - a1, a0 - b1));
@@ -164,6 +167,10 @@ namespace UnityEngine
     public static class Physics
     {
         public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer, AllLayers = ~0;
+        // How deep a body may sink into a solid collider it rests on or slides along.
+        private const float Skin = 1e-3f;
+
+        public static Vector3 gravity { get; } = new Vector3(0f, -9.81f, 0f);
 
         private sealed class Entry
         {
@@ -208,6 +215,7 @@ namespace UnityEngine
             foreach (Rigidbody rb in bodies)
             {
                 if (rb.destroyed || rb.isKinematic || !rb.gameObject.activeInHierarchy) continue;
+                rb.velocity += gravity * dt;
                 Move(rb, dt, entries);
                 foreach (Entry e in entries) if (ReferenceEquals(e.body, rb)) e.shape = e.c.WorldShape();
             }
@@ -245,32 +253,48 @@ namespace UnityEngine
             }
         }
 
-        // Moves a body by velocity * dt, in sub-steps of a quarter of its smallest solid collider, stopping where it
-        // first meets a solid collider it was not already touching.
+        // Moves a body by velocity * dt one axis after the other. Along each, it stops where it would first sink past the
+        // skin into a solid collider it was not already sunk in, and loses its velocity on that axis: it rests on what it
+        // meets and is still free to move along it.
         private static void Move(Rigidbody rb, float dt, List<Entry> entries)
         {
             Transform t = rb.transform;
             Vector3 w = rb.angularVelocity;
             if (w != Vector3.zero) t.rotation = Quaternion.AngleAxis(w.magnitude * dt * Mathf.Rad2Deg, w) * t.rotation;
-            Vector3 move = rb.velocity * dt;
-            if (move == Vector3.zero) return;
             var mine = entries.Where(e => ReferenceEquals(e.body, rb) && !e.c.isTrigger).ToList();
-            foreach (Entry e in mine) e.shape = e.c.WorldShape();
-            var blockers = entries.Where(o => !ReferenceEquals(o.body, rb) && !o.c.isTrigger
-                && !mine.Any(m => Shape.Overlap(m.shape, o.shape))
-                && mine.Any(m => Shape.Overlap(m.shape.SweptBounds(move), o.shape))).ToList();
-            float along = 1f;
-            if (blockers.Count > 0)
+            var others = entries.Where(o => !ReferenceEquals(o.body, rb) && !o.c.isTrigger).ToList();
+            foreach (Vector3 axis in new[] { Vector3.up, Vector3.right, Vector3.forward })
             {
-                float step = Math.Max(mine.Min(m => m.shape.MinSize) / 4f, 1e-4f);
-                int n = (int)Math.Min(100000, Math.Max(1, Math.Ceiling(move.magnitude / step)));
-                for (int k = 1; k <= n; k++)
-                {
-                    Vector3 at = move * (k / (float)n);
-                    if (blockers.Any(o => mine.Any(m => Shape.Overlap(m.shape.Moved(at), o.shape)))) { along = k / (float)n; break; }
-                }
+                Vector3 move = axis * (Vector3.Dot(rb.velocity, axis) * dt);
+                if (move == Vector3.zero) continue;
+                float along = Free(mine, others, move);
+                t.position += move * along;
+                if (along < 1f) rb.velocity -= axis * Vector3.Dot(rb.velocity, axis);
             }
-            t.position += move * along;
+        }
+
+        // The share of the move that can be made, found in sub-steps of a quarter of the body's smallest solid collider,
+        // then halved down to a quarter of the skin, and backed off by that much so the body rests within the skin.
+        private static float Free(List<Entry> mine, List<Entry> others, Vector3 move)
+        {
+            foreach (Entry e in mine) e.shape = e.c.WorldShape();
+            bool Sinks(Entry o, float along) => mine.Any(m => Shape.Overlap(m.shape.Moved(move * along).Shrunk(Skin), o.shape));
+            var blockers = others.Where(o => !Sinks(o, 0f) && mine.Any(m => Shape.Overlap(m.shape.SweptBounds(move), o.shape))).ToList();
+            if (blockers.Count == 0) return 1f;
+            float length = move.magnitude, step = Math.Max(mine.Min(m => m.shape.MinSize) / 4f, 1e-4f);
+            int n = (int)Math.Min(100000, Math.Max(1, Math.Ceiling(length / step)));
+            for (int k = 1; k <= n; k++)
+            {
+                if (!blockers.Any(o => Sinks(o, k / (float)n))) continue;
+                float lo = (k - 1) / (float)n, hi = k / (float)n;
+                while ((hi - lo) * length > Skin / 4f)
+                {
+                    float mid = (lo + hi) * 0.5f;
+                    if (blockers.Any(o => Sinks(o, mid))) hi = mid; else lo = mid;
+                }
+                return Math.Max(0f, lo - Skin / 4f / length);
+            }
+            return 1f;
         }
 
         // To the collider's object, and to its rigidbody's object when that is another one; only while it is still there.
