@@ -279,7 +279,7 @@ namespace UnityEngine
         {
             foreach (Entry e in mine) e.shape = e.c.WorldShape();
             bool Sinks(Entry o, float along) => mine.Any(m => Shape.Overlap(m.shape.Moved(move * along).Shrunk(Skin), o.shape));
-            var blockers = others.Where(o => !Sinks(o, 0f) && mine.Any(m => Shape.Overlap(m.shape.SweptBounds(move), o.shape))).ToList();
+            var blockers = others.Where(o => mine.Any(m => Shape.Overlap(m.shape.SweptBounds(move), o.shape)) && !Sinks(o, 0f)).ToList();
             if (blockers.Count == 0) return 1f;
             float length = move.magnitude, step = Math.Max(mine.Min(m => m.shape.MinSize) / 4f, 1e-4f);
             int n = (int)Math.Min(100000, Math.Max(1, Math.Ceiling(length / step)));
