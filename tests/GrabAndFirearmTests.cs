@@ -77,14 +77,15 @@ public class GrabAndFirearmTests : SceneTest
     }
 
     [Fact]
-    public void TriggerShotHitsAnEnemyAndCountsTheRound()
+    public void TriggerShotHitsAnEnemyOffTheAxesAndCountsTheRound()
     {
         GameScene scene = Build();
         FireWeaponGrabbable gun = Gun<FireWeaponGrabbable>(23, 7);
-        GameObject goule = Goule("Target", new Vector3(0.3f, 0, 4));
         FinalHandScript hand = Hand(scene.RightHand);
         Grab(scene.RightHand, gun.gameObject, R);
         Seconds(1);
+        scene.RightHand.transform.rotation = Quaternion.Euler(0, 40, 0);
+        GameObject goule = Goule("Target", scene.RightHand.transform.position + scene.RightHand.transform.forward * 6 + Vector3.down * 1.2f);
 
         OVRInput.SetAxis(Index, R, 1f);
         Frames(2);
@@ -97,10 +98,10 @@ public class GrabAndFirearmTests : SceneTest
         Assert.Contains("event:/ShotGunStandar", FMODUnity.RuntimeManager.Started);
         Assert.Contains("event:/Ejectwav", FMODUnity.RuntimeManager.Started);
         Assert.NotNull(GameObject.Find("Casing(Clone)"));
-        Frames();
+        Frames(2);
         Assert.Equal((1f, 1f), OVRInput.GetVibration(R));
         Assert.Equal(60f, goule.GetComponent<Goule>().life);
-        Assert.NotNull(GameObject.Find("BloodFX(Clone)"));
+        Assert.True(Vector3.Distance(goule.transform.position + Vector3.up * 1.2f, GameObject.Find("BloodFX(Clone)").transform.position) < 0.5f);
 
         OVRInput.SetAxis(Index, R, 0f);
         gun.GetComponentInChildren<ShootSniperAnimScript>().EndFireSniper();

@@ -253,9 +253,9 @@ namespace UnityEngine
             }
         }
 
-        // Moves a body by velocity * dt one axis after the other. Along each, it stops where it would first sink past the
-        // skin into a solid collider it was not already sunk in, and loses its velocity on that axis: it rests on what it
-        // meets and is still free to move along it.
+        // Moves a body by velocity * dt along a straight line, once what leads into a solid collider it rests on is taken
+        // from its velocity. It stops where it would first sink past the skin into a solid collider it was not already sunk
+        // in, and loses its velocity into it: it touches what it meets for the step's contacts, and is free to move along it.
         private static void Move(Rigidbody rb, float dt, List<Entry> entries)
         {
             Transform t = rb.transform;
@@ -263,14 +263,26 @@ namespace UnityEngine
             if (w != Vector3.zero) t.rotation = Quaternion.AngleAxis(w.magnitude * dt * Mathf.Rad2Deg, w) * t.rotation;
             var mine = entries.Where(e => ReferenceEquals(e.body, rb) && !e.c.isTrigger).ToList();
             var others = entries.Where(o => !ReferenceEquals(o.body, rb) && !o.c.isTrigger).ToList();
+            StopAgainst(rb, mine, others);
+            Vector3 move = rb.velocity * dt;
+            if (move == Vector3.zero) return;
+            float along = Free(mine, others, move);
+            t.position += move * along;
+            if (along < 1f && !StopAgainst(rb, mine, others)) rb.velocity = Vector3.zero;
+        }
+
+        // Takes from the velocity each axis that leads into a solid collider the body touches; tells whether there was one.
+        private static bool StopAgainst(Rigidbody rb, List<Entry> mine, List<Entry> others)
+        {
+            bool any = false;
             foreach (Vector3 axis in new[] { Vector3.up, Vector3.right, Vector3.forward })
             {
-                Vector3 move = axis * (Vector3.Dot(rb.velocity, axis) * dt);
-                if (move == Vector3.zero) continue;
-                float along = Free(mine, others, move);
-                t.position += move * along;
-                if (along < 1f) rb.velocity -= axis * Vector3.Dot(rb.velocity, axis);
+                float v = Vector3.Dot(rb.velocity, axis);
+                if (v == 0f || Free(mine, others, axis * (Math.Sign(v) * Skin)) >= 1f) continue;
+                rb.velocity -= axis * v;
+                any = true;
             }
+            return any;
         }
 
         // The share of the move that can be made, found in sub-steps of a quarter of the body's smallest solid collider,
