@@ -50,6 +50,7 @@ public class GameScene
         Make("EventSystem").AddComponent<OVRInputModule>();
         Diary = Make("Diary", LeftHand, new Vector3(0, 0.1f, 0.2f));
         Diary.AddComponent<DiaryScript>();
+        Make("InputManager").AddComponent<InputManager>();
 
         GameObject subtitles = Make("Subtitles");
         Subtitles = subtitles.AddComponent<FollowSubtitles>();

@@ -22,9 +22,9 @@ public class AlchemicalFantasy : MonoBehaviour {
     void Update () {
         timer += Time.deltaTime;
 
-        // Frame index is tenths of a second within the cycle. With timerMax = 1 this gives 0 to 9,
-        // which goes past the 8 sprites at 0.8 s and later.
-        int Index = (int)((timer % timerMax) * 10);
+        // Frame index spreads the sprites evenly over the cycle: with timerMax = 1 and 8 sprites,
+        // each shows for 0.125 s.
+        int Index = (int)((timer % timerMax) / timerMax * sprites.Length);
 
 
         spriteRenderer.sprite = sprites[Index];

@@ -136,8 +136,9 @@ public class BaseGrabbable : MonoBehaviour, IGrabbable
             vectavarage += AvarageVelo[i];
         }
 
-        // With an empty sample list this divides by zero and gives NaN components, not an
-        // exception.
+        // With an empty sample list the average is zero.
+        if (AvarageVelo.Count == 0)
+            return vectavarage;
         return vectavarage/ AvarageVelo.Count;
     }
 }

@@ -69,7 +69,7 @@ public class ChamberBulletSniper : MonoBehaviour
             switch (gun.m_controller)
             {
                 case OVRInput.Controller.LTouch:
-                    if (OVRInput.Get(OVRInput.Button.Four, OVRInput.Controller.Active))
+                    if (OVRInput.Get(OVRInput.Button.Four, OVRInput.Controller.Active) && magazine)
                     {
                         magazine.gameObject.transform.parent = null;
                         magazine.gameObject.GetComponent<Rigidbody>().isKinematic = false;
@@ -78,7 +78,7 @@ public class ChamberBulletSniper : MonoBehaviour
                     ;
                     break;
                 case OVRInput.Controller.RTouch:
-                    if (OVRInput.Get(OVRInput.Button.Two, OVRInput.Controller.Active))
+                    if (OVRInput.Get(OVRInput.Button.Two, OVRInput.Controller.Active) && magazine)
                     {
 
                         magazine.gameObject.transform.parent = null;
@@ -94,8 +94,8 @@ public class ChamberBulletSniper : MonoBehaviour
     
     private void OnTriggerEnter(Collider other)
     {
-        // Accepts a round only when the chamber is empty and fewer than 5 rounds are loaded.
-        if (other.tag == "BulletSniper" &&  !IsInChamber && _Ammo.TotalBullet < 5)
+        // Accepts a round only when the chamber is empty and fewer than MaxAmmo rounds are loaded.
+        if (other.tag == "BulletSniper" &&  !IsInChamber && _Ammo.TotalBullet < MaxAmmo)
         {
             // The hand releases the round before the chamber takes ownership.
             other.GetComponentInParent<FinalHandScript>().UnGrabbObjectOther();
@@ -122,10 +122,13 @@ public class ChamberBulletSniper : MonoBehaviour
         if (other.tag == "BulletSniper")
         {
             // Leaving the trigger frees the chamber and restores the round's collider so it can be
-            // grabbed again.
+            // grabbed again; a locked round has lost its grab script and stays as it is.
             IsInChamber = false;
-            other.GetComponent<BulletSniperScript>().MagazineChamber = null;
-            other.GetComponent<BulletSniperScript>().box1.enabled = true;
+            if (other.GetComponent<BulletSniperScript>())
+            {
+                other.GetComponent<BulletSniperScript>().MagazineChamber = null;
+                other.GetComponent<BulletSniperScript>().box1.enabled = true;
+            }
         }
     }
 }

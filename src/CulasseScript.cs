@@ -59,9 +59,9 @@ public class CulasseScript : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Only reacts while the parent weapon is held; this throws if the slide has no
-        // FireWeaponGrabbable above it.
-        if (other.tag == "Hand" && gameObject.GetComponentInParent<FireWeaponGrabbable>().IsInHand == true)
+        // Only reacts while the parent weapon is held and no hand has the slide yet; this throws
+        // if the slide has no FireWeaponGrabbable above it.
+        if (other.tag == "Hand" && gameObject.GetComponentInParent<FireWeaponGrabbable>().IsInHand == true && CurrentHand == null)
         {
     
             Controller = other.gameObject.GetComponent<FinalHandScript>().m_controller;

@@ -65,9 +65,9 @@ public class DontLookAI : Entity
                 }
                 else
                 {
-                    // Switches to Idle once the straight distance to the point is no more than the
-                    // agent's remaining path length.
-                    if (Vector3.Distance(positions[positionId].transform.position,transform.position) <= agent.remainingDistance)
+                    // Switches to Idle once the agent's remaining path is within its stopping
+                    // distance.
+                    if (agent.remainingDistance <= agent.stoppingDistance)
                     {
                         state = State.Idle;
                     }

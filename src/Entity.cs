@@ -41,6 +41,7 @@ public class Entity : MonoBehaviour, IDamage, IAttackAI, IAggroAI
 
 
     float timerAggroDLAI;
+    State stateBeforeDamage;
 
     protected Animator anim;
 
@@ -151,8 +152,11 @@ public class Entity : MonoBehaviour, IDamage, IAttackAI, IAggroAI
             }
         }
 
-        // Any part still touched by a weapon forces Damaged for this frame. temp restores nothing,
-        // since state is already unchanged.
+        // Any part still touched by a weapon forces Damaged for this frame. Once none is, the
+        // state from before the hit comes back.
+        if (state != State.Damaged)
+            stateBeforeDamage = state;
+        state = stateBeforeDamage;
         foreach(BodyPart b in bdPart)
         {
             State temp = state;
@@ -203,8 +207,8 @@ public class Entity : MonoBehaviour, IDamage, IAttackAI, IAggroAI
 
         if(timer >= wanderingTime)
         {
-            // -1 means all NavMesh areas. If no point is found within the radius, the hit position
-            // is not a valid destination.
+            // -1 means all NavMesh areas. If no point is found within the radius, the entity stays
+            // where it is.
             Vector3 newPos = GiveRandomPointNavMesh(agent.transform.position, wanderRadius, -1);
             agent.SetDestination(newPos);
             timer = 0;
@@ -216,7 +220,8 @@ public class Entity : MonoBehaviour, IDamage, IAttackAI, IAggroAI
         UnityEngine.AI.NavMeshHit _pointSecure;
 
         // The sampling radius equals the wander radius, so the result stays near the random point.
-        UnityEngine.AI.NavMesh.SamplePosition(Random.insideUnitSphere * _distance + _origin, out _pointSecure, _distance, _layerObstacle);
+        if (!UnityEngine.AI.NavMesh.SamplePosition(Random.insideUnitSphere * _distance + _origin, out _pointSecure, _distance, _layerObstacle))
+            return _origin;
 
         return _pointSecure.position;
     }
@@ -329,8 +334,8 @@ public class Entity : MonoBehaviour, IDamage, IAttackAI, IAggroAI
             if (!Physics.Raycast(playerInfos.transform.position, dirAim, targetdistance, obstacleMask))
             {
 
-                // Time.deltaTime is added once per 0.2 s tick, not per frame, and is never reset
-                // here.
+                // Time.deltaTime is added once per 0.2 s tick, not per frame, and is reset once the
+                // gaze aggroes.
                 timerAggroDLAI += Time.deltaTime;
 
                 if (timerAggroDLAI >= 0.2f)
@@ -347,6 +352,7 @@ public class Entity : MonoBehaviour, IDamage, IAttackAI, IAggroAI
                     destinationSet = true;
 
                     timer = 0;
+                    timerAggroDLAI = 0;
                 }
             }
         }

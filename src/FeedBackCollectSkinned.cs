@@ -25,6 +25,8 @@ public class FeedBackCollectSkinned : MonoBehaviour
 
         actualMat = mesh.material;
         mainAlbedo = actualMat.mainTexture;
+        // The item's own copy of the effect, so the albedo set on it stays with this item.
+        effect = new Material(effect);
 
 
         pos = transform.position;
@@ -59,7 +61,7 @@ public class FeedBackCollectSkinned : MonoBehaviour
             mesh.material = effect;
             // The effect shader gets the item's own albedo, so the highlight keeps the item's
             // look.
-            mesh.material.SetTexture("Texture2D_759E3FD0", mainAlbedo);
+            effect.SetTexture("Texture2D_759E3FD0", mainAlbedo);
         }
         else
         {

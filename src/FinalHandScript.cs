@@ -61,20 +61,20 @@ public class FinalHandScript : MonoBehaviour
                 Debug.Log(e.Message);
             }
             
-            // Applies to firearms only: pressing the index trigger appends a zero to the pose
-            // number, e.g. 3 becomes 30, once per press until the trigger drops under 0.1 and the
-            // weapon's StartPose is restored.
+            // Applies to firearms only: while the index trigger is pressed, the pose is the weapon's
+            // StartPose with a zero appended, e.g. 3 becomes 30, until the trigger drops under 0.1
+            // and the weapon's StartPose is restored.
             if(fw)
             {
                 if (OVRInput.Get(OVRInput.Axis1D.PrimaryIndexTrigger, m_controller) >= 0.1)
                 {
-                    string newPose = CurrentCandidatePose.ToString();
+                    string newPose = fw.StartPose.ToString();
                     if (!PoseIsChange)
                     {
-                        newPose += "0";
                         PoseIsChange = true;
-                        CurrentCandidatePose = int.Parse(newPose);
                     }
+                    newPose += "0";
+                    CurrentCandidatePose = int.Parse(newPose);
                 }
                 else
                 {
@@ -99,7 +99,9 @@ public class FinalHandScript : MonoBehaviour
 		if ((m_prevFlex >= grabBegin) && (prevFlex < grabBegin)) 
         {
 
-            if(CandidateGrab.Count != 0)
+            // Candidates destroyed or turned off while in the trigger are dropped first.
+            CandidateGrab.RemoveAll(c => !c || !c.activeInHierarchy);
+            if(CandidateGrab.Count != 0 && !HoldItem)
             {
                 
                 LerpObject = true;

@@ -69,7 +69,9 @@ public class HouseMadeGrab : MonoBehaviour
 		// does not grab again every frame.
 		if (m_prevFlex >= grabBegin && prevFlex < grabBegin)
 		{
-			if (CandidateGrab.Count != 0)
+			// Candidates destroyed or turned off while in the trigger are dropped first.
+			CandidateGrab.RemoveAll(c => !c || !c.activeInHierarchy);
+			if (CandidateGrab.Count != 0 && !HoldItem)
 			{
 				HoldItem = true;
 				GrabbObject();

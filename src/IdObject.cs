@@ -81,8 +81,8 @@ public class IdObject : MonoBehaviour
     public void GenerateID()
     {
 
-        // ID ends up as only the class number: 1 for COLLECTABLE, 2 for WEAPON, 3 for CRAFTOBJECT,
-        // from the enum order.
+        // ID ends up as only the class number, from the enum order: 0 for NONE, 1 for COLLECTABLE,
+        // 2 for WEAPON and so on.
         ID = 0;
 
         switch(Class)
@@ -107,12 +107,14 @@ public class IdObject : MonoBehaviour
                 CurrentNb = (int)Class;
                 IDstring = CurrentNb.ToString();
                 break;
-
+            default:
+                CurrentNb = (int)Class;
+                IDstring = CurrentNb.ToString();
+                break;
 
 
 
         }
-        // For classes with no case, IDstring keeps its previous value.
         ID = int.Parse(IDstring);
     }
     // Start is called before the first frame update

@@ -155,9 +155,10 @@ public class InputManager : MonoBehaviour {
     {
         get
         {
-            // Only builds a new object when none exists in the scene; if one exists but instance
-            // was never assigned, this returns null, since nothing else sets the field.
-            if (instance == null && FindObjectOfType<InputManager>() == null)
+            // Takes the one placed in the scene, and builds a new object only when there is none.
+            if (instance == null)
+                instance = FindObjectOfType<InputManager>();
+            if (instance == null)
             {
                 GameObject container = new GameObject("Singleton " + typeof(InputManager).Name);
                 instance = container.AddComponent<InputManager>();
@@ -460,9 +461,9 @@ public class InputManager : MonoBehaviour {
         if (!lastPosLeft.Equals(Vector3.negativeInfinity) && !lastPosRight.Equals(Vector3.negativeInfinity))
         {
             // Sums the horizontal distance both hands moved since last frame; hands swung a
-            // combined 0.02 move the player 0.02 × deltaTime × 50 against the camera's forward.
+            // combined 0.02 move the player 0.02 × deltaTime × 50 along the camera's forward.
             float distance = Vector3.Distance(lastPosLeft, posLeft) + Vector3.Distance(lastPosRight, posRight);
-            player.transform.position -= cameraPlayer.transform.forward * distance * Time.deltaTime * speed;
+            player.transform.position += cameraPlayer.transform.forward * distance * Time.deltaTime * speed;
         }
 
         lastPosLeft = posLeft;

@@ -73,19 +73,20 @@ public class LightCycle : MonoBehaviour
 
         float intensityMultiplier = 1;
 
-        // Before 0.23 or from 0.75 on, the sun runs at a quarter of its starting intensity.
+        // Before 0.23 or from 0.75 on, the sun runs at a quarter of its starting intensity; it
+        // fades up to full by 0.25 and back down from 0.73.
         if (currentTimeOfDay <= 0.23f || currentTimeOfDay >= 0.75f)
         {
             intensityMultiplier = 0.25f;
         }
-        else if (currentTimeOfDay <= 0.2f)
+        else if (currentTimeOfDay <= 0.25f)
         {
-            intensityMultiplier = Mathf.Clamp01((currentTimeOfDay - 0.25f) * (1 / 0.02f));
+            intensityMultiplier = Mathf.Lerp(0.25f, 1f, (currentTimeOfDay - 0.23f) * (1 / 0.02f));
             targetColor = new Color(nightColor.r,nightColor.g,nightColor.b); 
         }
         else if(currentTimeOfDay >= 0.7f)
         {
-            intensityMultiplier = Mathf.Clamp01(1f - (currentTimeOfDay - 0.75f) * (1 / 0.02f));
+            intensityMultiplier = Mathf.Lerp(1f, 0.25f, (currentTimeOfDay - 0.73f) * (1 / 0.02f));
             targetColor = new Color(nightColor.r, nightColor.g, nightColor.b);
         }
         else

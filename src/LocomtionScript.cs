@@ -26,10 +26,9 @@ public class LocomtionScript : MonoBehaviour {
         if (OVRInput.Get(OVRInput.Button.One, OVRInput.Controller.Active))
         {
             // Speed comes from how far the left controller moved since the last frame, so swinging
-            // the arm moves the player. The player moves backwards along the camera's forward
-            // direction.
+            // the arm moves the player along the camera's forward direction.
             Dist = Vector3.Distance(LastPos, Left.transform.position);
-            character.transform.position -= LookATCam.transform.forward* Dist * Time.deltaTime * 10f;
+            character.transform.position += LookATCam.transform.forward* Dist * Time.deltaTime * 10f;
         }
 
         // Updated every frame, even without the button held, so the first pressed frame does not

@@ -68,13 +68,13 @@ public class ManivelleScript : MonoBehaviour
             float angle = Mathf.Rad2Deg * Mathf.Atan2(end.y, end.x);
 
 
-            // lastAngle is never updated, so the timer runs on every frame where the angle is not
-            // 0.
+            // The timer runs only on frames where the hand has moved the crank.
             if (lastAngle != angle)
             {
                 TimerCurrent += Time.deltaTime;
 
             }
+            lastAngle = angle;
 
 
             // Only the first Euler axis follows the hand, and the second stays fixed at 90

@@ -8,10 +8,6 @@ public class MapSpawnWorkbench : MonoBehaviour
     public bool GetIsMainWorkbench()
 
     {
-        // Coin toss. Integer Random.Range excludes 2, so this returns true half the time.
-        if (Random.Range(0, 2) == 1)
-            return true;
-
-        return false;
+        return isMainWorkbench;
     }
 }

@@ -66,9 +66,9 @@ public class MiddleSpine : MonoBehaviour
                 }
                 else
                 {
-                    // The list is emptied only when a part reads undamaged. With several parts,
-                    // any undamaged one clears it for all.
-                    dmgObject.Clear();
+                    // The list is emptied only once no part reads damaged.
+                    if (!System.Array.Exists(bodyParts, p => p.isDamaged))
+                        dmgObject.Clear();
                 }
             }
     }

@@ -34,8 +34,9 @@ public class MobSpawner : MonoBehaviour
     Vector3 RandomPointNavMesh(Vector3 _origin, float _radius)
     {
         NavMeshHit navMeshHit;
-        NavMesh.SamplePosition(Random.insideUnitSphere * _radius + _origin, out navMeshHit, _radius, NavMesh.AllAreas);
-        // If the sample finds nothing, the hit position is left at its default value.
+        // If the sample finds nothing, the mob spawns at the spawner itself.
+        if (!NavMesh.SamplePosition(Random.insideUnitSphere * _radius + _origin, out navMeshHit, _radius, NavMesh.AllAreas))
+            return _origin;
         return navMeshHit.position;
     }
 

@@ -24,9 +24,9 @@ public class SlotGazMask : MonoBehaviour
             timerLastMask -= Time.deltaTime;
         }
 
-        // The mask reference is only cleared while no mask is stored, because a stored mask has to
-        // stay tracked.
-        if (timerLastMask <= 0 && maskInSlot == false)
+        // The mask reference is only cleared while no mask is stored or waiting to be, because a
+        // stored mask has to stay tracked.
+        if (timerLastMask <= 0 && maskInSlot == false && maskDrop == false)
         {
             gazMask = null;
         }

@@ -27,7 +27,8 @@ public class SlotInventory : MonoBehaviour
             timerLastCollectable -= Time.deltaTime;
         }
 
-        if (timerLastCollectable <= 0)
+        // A drop seen last frame keeps its item until it is handled below.
+        if (timerLastCollectable <= 0 && !collectableDrop)
         {
             lastCollectable = null;
         }

@@ -26,7 +26,8 @@ public class SlotWeapon : MonoBehaviour
             timerLastWeapon -= Time.deltaTime;
         }
 
-        if(timerLastWeapon <= 0)
+        // A drop seen last frame keeps its weapon until the snap below.
+        if(timerLastWeapon <= 0 && !weaponDrop)
         {
             lastWeapon = null;
         }

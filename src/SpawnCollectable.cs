@@ -19,6 +19,7 @@ public class SpawnCollectable : MonoBehaviour
         {
             for (int i = 0; i < transform.childCount; i++)
             {
+                objectInstance = null;
                 int[] objectIndex = new int[nbIndex];
                 for (int a = 0; a < nbIndex; a++)
                 {

@@ -14,6 +14,7 @@ public class SpawnDecorations : MonoBehaviour
     {
         for (int i = 0; i < transform.childCount; i++)
         {
+            objectInstance = null;
             int[] objectIndex = new int[nbIndex];
             for (int a = 0; a < nbIndex; a++)
             {

@@ -7,7 +7,7 @@ public class SpawnWorkbench : MonoBehaviour
     private int nbIndex;
 
     /// <summary>
-    /// Each spot gets a workbench on a coin toss from MapSpawnWorkbench. The prefab is drawn anew
+    /// Each spot marked as the main workbench in its MapSpawnWorkbench gets one. The prefab is drawn anew
     /// per spot, and repeats are allowed. Every child needs a MapSpawnWorkbench, and the scene
     /// needs a Workbench.
     /// </summary>

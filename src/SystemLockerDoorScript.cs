@@ -72,7 +72,7 @@ public class SystemLockerDoorScript : MonoBehaviour
             ManivellON = (Manivelle.GetComponent<ManivelleScript>().TimerCurrent > 2) ? true: false ;
 
             Lastangle = Manivelle.transform.localRotation.eulerAngles.x;
-            text.text = angle.ToString();
+            text.text = Lastangle.ToString();
         }
 
     }

@@ -160,13 +160,14 @@ public class CombatTests : SceneTest
         GameScene.Set(part.gameObject.AddComponent(limb), "bodyParts", new[] { part });
         Animator anim = goule.GetComponent<Animator>();
         GameObject front = Blade(part.transform.position + new Vector3(0, 0, 0.1f));
-        Frames(3);
+        UntilHit(goule);
         Assert.True(anim.GetBool(trigger + "DamagedF"));
         Assert.False(anim.GetBool(trigger + "DamagedB"));
         front.transform.position += new Vector3(0, 0, 1);
         Frames(3);
+        Assert.NotEqual(Entity.State.Damaged, goule.state);
         Blade(part.transform.position - new Vector3(0, 0, 0.1f));
-        Frames(3);
+        UntilHit(goule);
         Assert.True(anim.GetBool(trigger + "DamagedB"));
     }
 
@@ -337,6 +338,12 @@ public class CombatTests : SceneTest
         }
         return goule.GetComponent<Goule>();
     });
+
+    /// <summary>Runs frames up to the one where a hit lands, before the Animator would take its trigger.</summary>
+    private static void UntilHit(Entity entity)
+    {
+        for (int i = 0; i < 3 && entity.state != Entity.State.Damaged; i++) Frames();
+    }
 
     private static Goule Still(Goule goule)
     {

@@ -126,6 +126,7 @@ public class GrabAndFirearmTests : SceneTest
         Box(chamber, 0.04f).isTrigger = true;
         ChamberBulletSniper breech = Set(chamber.AddComponent<ChamberBulletSniper>(), "gun", sniper);
         Set(breech, "EnPosLoader", Make("LoaderPos", chamber));
+        Set(breech, "MaxAmmo", 5);
         GameObject bolt = Make("Bolt", sniper.gameObject, new Vector3(0, -0.25f, 0));
         Box(bolt, 0.04f).isTrigger = true;
         SinperCulasseScript culasse = bolt.AddComponent<SinperCulasseScript>();

@@ -246,6 +246,12 @@ public class InventoryCraftZoneTests : SceneTest
         Grip(scene.RightHand, 1);
         scene.RightHand.transform.position = parts[0].transform.position + new Vector3(0, 0.2f, 0);
         Seconds(2.5f);
+        Assert.False(door.Unlock); // held still, the crank does not turn
+        for (int i = 0; i < 150; i++)
+        {
+            scene.RightHand.transform.position = parts[0].transform.position + Quaternion.Euler(0, 0, 3 * i) * new Vector3(0, 0.2f, 0);
+            Frames();
+        }
         Assert.True(door.Unlock);
         Assert.False(door.GetComponent<MeshRenderer>().enabled);
         Assert.False(door.GetComponent<BoxCollider>().enabled);

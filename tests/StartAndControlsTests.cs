@@ -41,7 +41,7 @@ public class StartAndControlsTests : SceneTest
             Assert.Equal(name == rig, GameObject.Find(name) != null);
     }
 
-    // Job 2: holding One while swinging the hands moves the player by the hands' summed level distance.
+    // Job 2: holding One while swinging the hands moves the player forward by the hands' summed level distance.
     [Fact]
     public void SwingingTheHandsWithButtonOneWalks()
     {
@@ -51,7 +51,7 @@ public class StartAndControlsTests : SceneTest
         Frames();
         MoveHands(scene, new Vector3(0.01f, 0, 0));
         Frames();
-        Assert.Equal(-0.02f * Frame * 50, scene.Player.transform.position.z, 4);
+        Assert.Equal(0.02f * Frame * 50, scene.Player.transform.position.z, 4);
     }
 
     // Job 2 rule: height changes don't count, a new press starts without a jump, and an open diary stops walking.
@@ -75,7 +75,7 @@ public class StartAndControlsTests : SceneTest
         Assert.Equal(Vector3.zero, scene.Player.transform.position);
     }
 
-    // Job 2: LocomtionScript moves the character by the left hand's swing while One is held.
+    // Job 2: LocomtionScript moves the character forward by the left hand's swing while One is held.
     [Fact]
     public void LocomtionScriptWalksByTheLeftHandsSwing()
     {
@@ -95,7 +95,7 @@ public class StartAndControlsTests : SceneTest
         Assert.Equal(Vector3.zero, body.transform.position);
         left.transform.position += new Vector3(0.1f, 0, 0);
         Frames();
-        Assert.Equal(-0.1f * Frame * 10, body.transform.position.z, 5);
+        Assert.Equal(0.1f * Frame * 10, body.transform.position.z, 5);
     }
 
     private static PlayerDebugController DebugRig()
@@ -218,6 +218,8 @@ public class StartAndControlsTests : SceneTest
     [InlineData(0.1f, 0.25f, false)]
     [InlineData(0.5f, 1f, true)]
     [InlineData(0.72f, 1f, false)]
+    [InlineData(0.24f, 0.625f, false)] // dawn fades in
+    [InlineData(0.74f, 0.625f, false)] // dusk fades out
     public void SunFollowsTheTimeOfDay(float time, float intensity, bool dayColour)
     {
         GameScene scene = GameScene.Build();

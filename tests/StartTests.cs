@@ -13,6 +13,7 @@ public class StartTests : SceneTest
         Assert.Contains("event:/AmbianceBase", FMODUnity.RuntimeManager.Started);
         Assert.Contains("event:/VoicecCarBroken", FMODUnity.RuntimeManager.Started);
         Assert.Same(scene.Player.GetComponent<PlayerStats>(), scene.Data.GetPlayer());
+        Assert.Equal("InputManager", InputManager.Instance.name); // the one placed in the scene
         Assert.Same(scene.LeftHand.GetComponentInChildren<FinalHandScript>(), InputManager.Instance.grabL);
         Assert.NotNull(Object.FindObjectOfType<PlayerDebugController>());
         RefManager refs = RefManager.Instance;

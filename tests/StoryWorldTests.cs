@@ -257,19 +257,28 @@ public class StoryWorldTests : SceneTest
             GameScene.Set(weapon, "weaponsDistList", new List<GameObject> { Prefab("Gun"), Prefab("Gun") });
             GameScene.Set(weapon, "weaponsCacList", new List<GameObject> { Prefab("Melee"), Prefab("Melee") });
             loot = GameScene.Set(GameScene.Make("Loot").AddComponent<SpawnCollectable>(), "nbIndex", 5);
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < 6; i++)
             {
                 MapSpawnsCollectable spot = GameScene.Make("Spot" + i, loot.gameObject).AddComponent<MapSpawnsCollectable>();
-                GameScene.Set(spot, "isWeapon", new[] { true });
+                GameScene.Set(spot, "isWeapon", new[] { i < 5 }); // the last spot allows nothing
             }
         });
         loot.Init();
-        Assert.Equal(new[] { "Gun", "Gun", "Melee", "Melee", "Ammo" },
+        Assert.Equal(new[] { "Gun", "Gun", "Melee", "Melee", "Ammo", "" },
             loot.transform.Cast<Transform>().Select(spot => Held(spot).Replace("(Clone)", "")));
     }
 
     [Fact]
-    public void CarsFromAllowedKindsAndWorkbenchesOnACoinToss()
+    public void GeneratedIdIsTheClassNumberEvenForAClassWithNoCase()
+    {
+        IdObject id = GameScene.Make("Item").AddComponent<IdObject>();
+        id.Class = IdObject.ClassItem.SPECIAL;
+        id.GenerateID();
+        Assert.Equal(5, id.ID);
+    }
+
+    [Fact]
+    public void CarsFromAllowedKindsAndWorkbenchesOnTheMainSpots()
     {
         SpawnDecorations cars = null;
         SpawnWorkbench benches = null;
@@ -279,14 +288,15 @@ public class StoryWorldTests : SceneTest
             foreach (string kind in new[] { "pick_Up", "ford", "fordDecapotable", "ambulance" })
                 GameScene.Set(car, kind, new List<GameObject> { Prefab(kind) });
             cars = GameScene.Set(GameScene.Make("Decorations").AddComponent<SpawnDecorations>(), "nbIndex", 4);
-            foreach (string[] kinds in new[] { new[] { "ambulance" }, new[] { "pickUp", "ford" } })
+            foreach (string[] kinds in new[] { new[] { "ambulance" }, new[] { "pickUp", "ford" }, new string[0] })
             {
                 MapSpawnsDecorations spot = GameScene.Make("CarSpot", cars.gameObject).AddComponent<MapSpawnsDecorations>();
                 foreach (string kind in kinds) GameScene.Set(spot, kind, true);
             }
             GameScene.Set(GameScene.Make("Benches").AddComponent<Workbench>(), "workBenchList", new List<GameObject> { Prefab("Bench") });
             benches = GameScene.Set(GameScene.Make("BenchSpots").AddComponent<SpawnWorkbench>(), "nbIndex", 1);
-            for (int i = 0; i < 10; i++) GameScene.Make("BenchSpot", benches.gameObject).AddComponent<MapSpawnWorkbench>();
+            for (int i = 0; i < 4; i++)
+                GameScene.Set(GameScene.Make("BenchSpot", benches.gameObject).AddComponent<MapSpawnWorkbench>(), "isMainWorkbench", i % 2 == 0);
         });
         cars.Init();
         benches.Init();
@@ -294,9 +304,8 @@ public class StoryWorldTests : SceneTest
         string[] placed = cars.transform.Cast<Transform>().Select(Held).ToArray();
         Assert.StartsWith("ambulance", placed[0]);
         Assert.Contains(placed[1].Replace("(Clone)", ""), new[] { "pick_Up", "ford" });
-        int[] counts = benches.transform.Cast<Transform>().Select(spot => spot.childCount).ToArray();
-        Assert.All(counts, n => Assert.InRange(n, 0, 1));
-        Assert.InRange(counts.Sum(), 1, 9);
+        Assert.Equal("", placed[2]);
+        Assert.Equal(new[] { 1, 0, 1, 0 }, benches.transform.Cast<Transform>().Select(spot => spot.childCount));
     }
 
     [Fact]
@@ -386,6 +395,9 @@ public class StoryWorldTests : SceneTest
         Frames(2);
         Assert.All(renderers, r => Assert.StartsWith("Glow", r.sharedMaterial.name));
         Assert.All(renderers, r => Assert.Same(albedo, r.sharedMaterial.GetTexture("Texture2D_759E3FD0")));
+        Material[] glows = renderers.Select(r => r.sharedMaterial).ToArray();
+        Frames(2);
+        Assert.Equal(glows, renderers.Select(r => r.sharedMaterial)); // no new copy each frame
         Assert.True(description.GetBool("descriptionOn"));
         Vector3 toEye = new Vector3(-0.3f, 0, -0.8f).normalized;
         Assert.Equal(0f, Vector3.Distance(toEye, label.transform.forward), 3);
@@ -405,7 +417,7 @@ public class StoryWorldTests : SceneTest
         slot.AddComponent<PivotSlot>();
         GameObject walker = GameScene.Make("Walker", null, new Vector3(0, 0, 20));
         SpriteRenderer sprite = walker.AddComponent<SpriteRenderer>();
-        Sprite[] sprites = Enumerable.Range(0, 10).Select(i => new Sprite()).ToArray();
+        Sprite[] sprites = Enumerable.Range(0, 8).Select(i => new Sprite()).ToArray();
         GameScene.Set(GameScene.Set(walker.AddComponent<AlchemicalFantasy>(), "sprites", sprites), "spriteRenderer", sprite);
         Frames(33);
         Assert.Equal(0f, Vector3.Distance(new Vector3(1, 1.2f, 0), slot.transform.position), 3);
@@ -413,7 +425,9 @@ public class StoryWorldTests : SceneTest
         Assert.Equal(0f, slot.transform.eulerAngles.x, 1);
         Assert.Equal(-0.25f, walker.transform.position.x, 3);
         Assert.Equal(-1f, walker.transform.localScale.x);
-        Assert.Same(sprites[5], sprite.sprite);
+        Assert.Same(sprites[4], sprite.sprite); // 0.55 s of a 1 s cycle over 8 sprites
+        Frames(21);
+        Assert.Same(sprites[7], sprite.sprite);
 
         var material = new Material();
         InputManager.Instance.SetTransparent(true, material);

@@ -9,6 +9,7 @@ namespace UnityEngine.AI
         private Vector3 target;
 
         public float speed { get; set; } = 3.5f;
+        public float stoppingDistance { get; set; }
         public Vector3 velocity { get; set; }
         public float remainingDistance => hasPath ? Vector3.Distance(transform.position, target) : 0f;
 
