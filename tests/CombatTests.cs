@@ -171,6 +171,20 @@ public class CombatTests : SceneTest
         Assert.True(anim.GetBool(trigger + "DamagedB"));
     }
 
+    [Fact]
+    public void SpinePlaysOneHitPerWeaponWhileAnotherPartIsUntouched()
+    {
+        Goule goule = Goule(new Vector3(0, 0, 6), 0, ("Chest", 1, 1.2f), ("Belly", 1, 0.8f));
+        BodyPart[] parts = goule.GetComponentsInChildren<BodyPart>();
+        GameScene.Set(parts[0].gameObject.AddComponent<MiddleSpine>(), "bodyParts", parts);
+        Animator anim = goule.GetComponent<Animator>();
+        Blade(parts[0].transform.position + new Vector3(0, 0, 0.1f));
+        UntilHit(goule);
+        anim.ResetTrigger("LLegDamagedF"); // the Animator takes the trigger
+        Frames(2);
+        Assert.False(anim.GetBool("LLegDamagedF"));
+    }
+
     [Theory]
     [InlineData(typeof(Goule))]
     [InlineData(typeof(Cuirasse))]
@@ -222,16 +236,26 @@ public class CombatTests : SceneTest
     }
 
     [Fact]
-    public void DontLookAIAggroesOnlyFromThePlayersGaze()
+    public void DontLookAIWalksToItsPointAndAggroesOnlyFromAHeldGaze()
     {
         Entity mob = Enemy(typeof(DontLookAI), new Vector3(0, 0, 10), 180, GameScene.Make("Point", null, new Vector3(0, 0, 8)));
+        GameScene.Set(mob, "timeIdle", 1f);
         scene.Player.transform.rotation = Quaternion.Euler(0, 180, 0);
-        Seconds(3);
+        Seconds(1);
+        Assert.Equal(Entity.State.Walk, mob.state); // still on its way to the point
+        Seconds(2);
         Assert.NotEqual(Entity.State.Aggro, mob.state);
         scene.Player.transform.rotation = Quaternion.identity;
         Seconds(4);
         Assert.Equal(Entity.State.Aggro, mob.state);
         Assert.InRange(mob.transform.position.z, 0, 6.5f);
+
+        scene.Player.transform.position = new Vector3(0, 0, -40);
+        scene.Player.transform.rotation = Quaternion.Euler(0, 180, 0);
+        Seconds(2);
+        scene.Player.transform.position = new Vector3(0, 0, 14); // ahead of it, looking at it
+        Seconds(1);
+        Assert.NotEqual(Entity.State.Aggro, mob.state); // a new glance has to be held again
     }
 
     [Fact]

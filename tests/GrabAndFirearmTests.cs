@@ -87,6 +87,9 @@ public class GrabAndFirearmTests : SceneTest
         scene.RightHand.transform.rotation = Quaternion.Euler(0, 40, 0);
         GameObject goule = Goule("Target", scene.RightHand.transform.position + scene.RightHand.transform.forward * 6 + Vector3.down * 1.2f);
 
+        OVRInput.SetAxis(Index, R, 0.3f); // pressed, short of firing
+        Frames(3);
+        Assert.Equal(30, hand.CurrentCandidatePose);
         OVRInput.SetAxis(Index, R, 1f);
         Frames(2);
         Assert.Equal(30, gun.StatePose);
@@ -264,17 +267,8 @@ public class GrabAndFirearmTests : SceneTest
     [InlineData(typeof(BulletSniperScript), null)]
     public void OlderHandCatchesAndDropsThroughTheItemFlags(System.Type type, string offsetField)
     {
-        GameScene scene = Build();
-        GameObject hand = Make("OldHand", scene.Player, new Vector3(3, 1, 3));
-        Make("OldHandOffset", hand);
-        hand.AddComponent<SphereCollider>().isTrigger = true;
-        Set(hand.AddComponent<HouseMadeGrab>(), "m_controller", R);
-        GameObject item = Make("Old", null, hand.transform.position);
-        item.AddComponent<Rigidbody>().isKinematic = true;
-        item.AddComponent<IdObject>().ID = 33;
-        Box(item, 0.1f);
-        Component script = item.AddComponent(type);
-        if (offsetField != null) Set(script, offsetField, Make("Offset", item, new Vector3(0, 0.05f, 0)));
+        HouseMadeGrab hand = OldHand();
+        GameObject item = OldItem(hand, type, offsetField, 0.05f);
         Frames();
         OVRInput.SetAxis(Grip, R, 1f);
         Frames(2);
@@ -286,6 +280,49 @@ public class GrabAndFirearmTests : SceneTest
         Frames(2);
         Assert.Null(item.transform.parent);
         Assert.False(item.GetComponent<Rigidbody>().isKinematic);
+    }
+
+    [Fact]
+    public void OlderHandSkipsAVanishedItemAndTakesNoSecondWhileHolding()
+    {
+        HouseMadeGrab hand = OldHand();
+        GameObject gone = OldItem(hand, typeof(CollectibleScript), "CollectibleOffset", 0);
+        GameObject held = OldItem(hand, typeof(CollectibleScript), "CollectibleOffset", 1); // held a metre below, out of the hand's reach
+        GameObject near = OldItem(hand, typeof(CollectibleScript), "CollectibleOffset", 0);
+        Frames();
+        Object.Destroy(gone);
+        Frames();
+        OVRInput.SetAxis(Grip, R, 1f);
+        Frames(2);
+        Assert.Same(held, hand.ItemInHand);
+        OVRInput.SetAxis(Grip, R, 0.45f); // eased, short of letting go
+        Frames();
+        OVRInput.SetAxis(Grip, R, 1f);
+        Frames(2);
+        Assert.Same(held, hand.ItemInHand);
+        Assert.False(near.GetComponent<IGrabbable>().IsInHand);
+    }
+
+    /// <summary>The older grab script on a hand of its own, with its offset child.</summary>
+    private static HouseMadeGrab OldHand()
+    {
+        GameScene scene = Build();
+        GameObject hand = Make("OldHand", scene.Player, new Vector3(3, 1, 3));
+        Make("OldHandOffset", hand);
+        hand.AddComponent<SphereCollider>().isTrigger = true;
+        return Set(hand.AddComponent<HouseMadeGrab>(), "m_controller", R);
+    }
+
+    /// <summary>An item in the old hand's reach, its script's offset child (if any) that high.</summary>
+    private static GameObject OldItem(HouseMadeGrab hand, System.Type type, string offsetField, float offset)
+    {
+        GameObject item = Make("Old", null, hand.transform.position);
+        item.AddComponent<Rigidbody>().isKinematic = true;
+        item.AddComponent<IdObject>().ID = 33;
+        Box(item, 0.1f);
+        Component script = item.AddComponent(type);
+        if (offsetField != null) Set(script, offsetField, Make("Offset", item, new Vector3(0, offset, 0)));
+        return item;
     }
 
     [Theory]

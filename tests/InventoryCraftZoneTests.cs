@@ -100,6 +100,25 @@ public class InventoryCraftZoneTests : SceneTest
         Assert.Equal(holster.transform.position, gun.transform.position);
     }
 
+    [Theory]
+    [InlineData(typeof(SlotInventory), 31)]
+    [InlineData(typeof(SlotWeapon), 20)]
+    [InlineData(typeof(SlotGazMask), 52)]
+    public void ItemLetGoOnTheLastFrameOfTheSlotsWindowIsStillStored(System.Type type, int id)
+    {
+        GameObject slot = Make("Slot", null, scene.LeftHand.transform.position);
+        Box(slot, Vector3.one * 0.5f).isTrigger = true;
+        slot.AddComponent(type);
+        GameObject prefab = Prefab(id);
+        prefab.AddComponent<MeshRenderer>();
+        GameObject item = Grab(scene.LeftHand, prefab);
+        slot.transform.position += new Vector3(0, 5, 0); // the held item leaves the trigger
+        Frames(4);
+        Grip(scene.LeftHand, 0); // let go on the window's last frame; it closes on the next
+        Assert.Equal(type == typeof(SlotInventory), !item.activeSelf);
+        Assert.Equal(type != typeof(SlotInventory), item.transform.parent == slot.transform);
+    }
+
     // ---- Job 10: crafting ----
 
     [Fact]
