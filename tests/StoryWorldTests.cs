@@ -260,8 +260,9 @@ public class StoryWorldTests : SceneTest
             for (int i = 0; i < 6; i++)
             {
                 MapSpawnsCollectable spot = GameScene.Make("Spot" + i, loot.gameObject).AddComponent<MapSpawnsCollectable>();
-                GameScene.Set(spot, "isWeapon", new[] { i < 5 }); // the last spot allows nothing
+                GameScene.Set(spot, "isWeapon", new[] { i < 5 }); // the last spot allows nothing and holds an old item
             }
+            GameScene.Make("Old", loot.transform.GetChild(5).gameObject);
         });
         loot.Init();
         Assert.Equal(new[] { "Gun", "Gun", "Melee", "Melee", "Ammo", "" },
