@@ -15,8 +15,6 @@ public class FinalHandScript : MonoBehaviour
     private InputManager inputManager;
     private bool LerpObject = false;
 
-    private bool PoseIsChange;
-
     private Transform SavePrentObject;
     private Transform SaveLocalObject;
 
@@ -69,16 +67,11 @@ public class FinalHandScript : MonoBehaviour
                 if (OVRInput.Get(OVRInput.Axis1D.PrimaryIndexTrigger, m_controller) >= 0.1)
                 {
                     string newPose = fw.StartPose.ToString();
-                    if (!PoseIsChange)
-                    {
-                        PoseIsChange = true;
-                    }
                     newPose += "0";
                     CurrentCandidatePose = int.Parse(newPose);
                 }
                 else
                 {
-                    PoseIsChange = false;
                     CurrentCandidatePose = fw.StartPose;
                 }
             }
