@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
 
-/// <summary>Melee weapons (job 8), enemies (job 11) and the player's health (job 12).</summary>
+/// <summary>Melee weapons, enemies and the player's health.</summary>
 public class CombatTests : SceneTest
 {
     private readonly GameScene scene;
@@ -16,7 +16,7 @@ public class CombatTests : SceneTest
         stats = scene.Player.GetComponent<PlayerStats>();
     }
 
-    // Job 8: a swung pipe hurts the goule once for the whole contact and leaves a short blood effect.
+    // A swung pipe hurts the goule once for the whole contact and leaves a short blood effect.
     [Fact]
     public void SwungPipeHitsGouleOncePerContactWithBlood()
     {
@@ -68,7 +68,7 @@ public class CombatTests : SceneTest
         Assert.Equal(20, goule.life);
     }
 
-    // Job 11: a goule that sees the player chases it faster and, in reach, attacks (animation event LaunchAttack).
+    // A goule that sees the player chases it faster and, in reach, attacks (animation event LaunchAttack).
     [Fact]
     public void GouleSeesPlayerChasesAndAttacks()
     {
@@ -274,7 +274,7 @@ public class CombatTests : SceneTest
         }
     }
 
-    // Job 12: the player is hurt, healed, killed and brought back to the start by the fade's animation events.
+    // The player is hurt, healed, killed and brought back to the start by the fade's animation events.
     [Fact]
     public void PlayerHurtHealedKilledAndRespawnedByTheFade()
     {

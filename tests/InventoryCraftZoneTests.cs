@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static GameScene;
 
-/// <summary>Jobs 9 (inventory), 10 (crafting), 13 (hazard zones) and 17 (locker door).</summary>
+/// <summary>Inventory, crafting, hazard zones and the locker door.</summary>
 public class InventoryCraftZoneTests : SceneTest
 {
     private readonly GameScene scene;
@@ -22,7 +22,7 @@ public class InventoryCraftZoneTests : SceneTest
     private InventoryManager Inv => scene.Inventory;
     private float Life => scene.Player.GetComponent<PlayerStats>().GetLife();
 
-    // ---- Job 9: inventory ----
+    // ---- Inventory ----
 
     [Fact]
     public void ItemDroppedInTheSlotIsStoredTakenOutAsKinematicPrefabAndStoredAgain()
@@ -119,7 +119,7 @@ public class InventoryCraftZoneTests : SceneTest
         Assert.Equal(type != typeof(SlotInventory), item.transform.parent == slot.transform);
     }
 
-    // ---- Job 10: crafting ----
+    // ---- Crafting ----
 
     [Fact]
     public void BenchCraftsTheFinalItemFromTheResources()
@@ -154,7 +154,7 @@ public class InventoryCraftZoneTests : SceneTest
         Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == "Final0(Clone)");
     }
 
-    // ---- Job 13: hazard zones ----
+    // ---- Hazard zones ----
 
     [Fact]
     public void ElectricZoneHurtsUntilTheSuitIsStored()
@@ -247,7 +247,7 @@ public class InventoryCraftZoneTests : SceneTest
         foreach (Transform spot in spots.transform) Assert.Equal(1, spot.childCount);
     }
 
-    // ---- Job 17: locker door ----
+    // ---- Locker door ----
 
     [Fact]
     public void FittedFuseLeverAndTurnedCrankUnlockTheDoor()

@@ -20,7 +20,7 @@ public class StartAndControlsTests : SceneTest
         scene.RightHand.transform.localPosition += by;
     }
 
-    // Job 1 rule: the spawners give the debug rig without a headset, else the Oculus rig for a Rift and the Vive one otherwise.
+    // The spawners give the debug rig without a headset, else the Oculus rig for a Rift and the Vive one otherwise.
     [Theory]
     [InlineData(typeof(SpawnPlayer1), false, "Oculus Rift S", "DebugPlayer(Clone)")]
     [InlineData(typeof(SpawnPlayer1), true, "Oculus Rift S", "OculusRig(Clone)")]
@@ -41,7 +41,7 @@ public class StartAndControlsTests : SceneTest
             Assert.Equal(name == rig, GameObject.Find(name) != null);
     }
 
-    // Job 2: holding One while swinging the hands moves the player forward by the hands' summed level distance.
+    // Holding One while swinging the hands moves the player forward by the hands' summed level distance.
     [Fact]
     public void SwingingTheHandsWithButtonOneWalks()
     {
@@ -54,7 +54,7 @@ public class StartAndControlsTests : SceneTest
         Assert.Equal(0.02f * Frame * 50, scene.Player.transform.position.z, 4);
     }
 
-    // Job 2 rule: height changes don't count, a new press starts without a jump, and an open diary stops walking.
+    // Height changes don't count, a new press starts without a jump, and an open diary stops walking.
     [Fact]
     public void WalkingIgnoresHeightRestartsCleanAndStopsWithTheDiary()
     {
@@ -75,7 +75,7 @@ public class StartAndControlsTests : SceneTest
         Assert.Equal(Vector3.zero, scene.Player.transform.position);
     }
 
-    // Job 2: LocomtionScript moves the character forward by the left hand's swing while One is held.
+    // LocomtionScript moves the character forward by the left hand's swing while One is held.
     [Fact]
     public void LocomtionScriptWalksByTheLeftHandsSwing()
     {
@@ -112,7 +112,7 @@ public class StartAndControlsTests : SceneTest
         Input.ReleaseButton("Jump");
     }
 
-    // Job 3: on the ground the axes set the velocity, the mouse turns the body and pitches the camera, a jump lands back
+    // On the ground the axes set the velocity, the mouse turns the body and pitches the camera, a jump lands back
     // on the ground under gravity and can be made again, Escape quits.
     [Fact]
     public void DebugRigWalksLooksJumpsLandsAndQuitsFromTheKeyboard()
@@ -141,7 +141,7 @@ public class StartAndControlsTests : SceneTest
         Assert.True(EngineHost.QuitRequested);
     }
 
-    // Job 3 rule: the jump is not cancelled by finding the ground at once; in the air Jump is refused, both during the
+    // The jump is not cancelled by finding the ground at once; in the air Jump is refused, both during the
     // jump's 0.8 s and after, and the axes don't steer.
     [Fact]
     public void DebugRigJumpsOnlyFromTheGround()
@@ -159,7 +159,7 @@ public class StartAndControlsTests : SceneTest
         Assert.True(body.velocity.y < -3);
     }
 
-    // Job 4: Start opens the diary, freezes the rig and the left hand's sphere; Start again closes it and restores them.
+    // Start opens the diary, freezes the rig and the left hand's sphere; Start again closes it and restores them.
     [Fact]
     public void StartButtonOpensAndClosesTheDiary()
     {
@@ -176,7 +176,7 @@ public class StartAndControlsTests : SceneTest
         Assert.Equal((0.1f, 1.5f, true), (rig.Acceleration, rig.RotationAmount, sphere.enabled));
     }
 
-    // Job 4 rule: Start toggles on the press edge only, and a Start held from the load does nothing until released.
+    // Start toggles on the press edge only, and a Start held from the load does nothing until released.
     [Fact]
     public void HeldStartTogglesTheDiaryOnce()
     {
@@ -191,7 +191,7 @@ public class StartAndControlsTests : SceneTest
         Assert.True(scene.Diary.activeSelf);
     }
 
-    // Job 19: time runs, L makes night, button Three steps the time by 0.2 and stops it (once per press).
+    // Time runs, L makes night, button Three steps the time by 0.2 and stops it (once per press).
     [Fact]
     public void DayRunsLKeyMakesNightAndButtonThreeSetsTheTime()
     {
@@ -213,7 +213,7 @@ public class StartAndControlsTests : SceneTest
         Assert.Equal(1f, scene.Cycle.sun.intensity);
     }
 
-    // Job 19 rule: the sun's pitch, intensity and colour follow the time of day.
+    // The sun's pitch, intensity and colour follow the time of day.
     [Theory]
     [InlineData(0.1f, 0.25f, false)]
     [InlineData(0.5f, 1f, true)]
@@ -232,7 +232,7 @@ public class StartAndControlsTests : SceneTest
         Assert.Equal(sun.color, scene.Cycle.sunBake.color);
     }
 
-    // Job 19 rule: the day wraps to 0 at its end, even with time flow stopped.
+    // The day wraps to 0 at its end, even with time flow stopped.
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
@@ -244,7 +244,7 @@ public class StartAndControlsTests : SceneTest
         Assert.True(scene.Cycle.currentTimeOfDay < 0.001f);
     }
 
-    // Job 20: a lit torch drains and goes dark when empty; a battery touching the player gives 50 and is used up.
+    // A lit torch drains and goes dark when empty; a battery touching the player gives 50 and is used up.
     [Fact]
     public void TorchDrainsGoesDarkAndABatteryRechargesIt()
     {
@@ -267,7 +267,7 @@ public class StartAndControlsTests : SceneTest
         Assert.Equal(50, scene.Torch.TorchPower, 0);
     }
 
-    // Job 20 rule: H adds 50 up to 100; a battery touching anything but the player is kept.
+    // H adds 50 up to 100; a battery touching anything but the player is kept.
     [Fact]
     public void HKeyIsCappedAndBatteriesOnlyChargeFromThePlayer()
     {
@@ -295,7 +295,7 @@ public class StartAndControlsTests : SceneTest
         return battery;
     }
 
-    // Job 23: losing input focus freezes game time, getting it back resumes it.
+    // Losing input focus freezes game time, getting it back resumes it.
     [Fact]
     public void LosingInputFocusPausesTheGame()
     {

@@ -3,7 +3,7 @@ using Xunit;
 
 public class StartTests : SceneTest
 {
-    // Job 1: the managers come up and find each other, the loot spots fill, the ambiance and the opening voice play.
+    // The managers come up and find each other, the loot spots fill, the ambiance and the opening voice play.
     [Fact]
     public void GameStartsWithLootAmbianceAndOpeningVoice()
     {

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 14 (story), 15 (intro), 16 (airlocks), 18 (sound), 21 (view helpers), 22 (level dressing).</summary>
+/// <summary>Story, intro, airlocks, sound, view helpers and level dressing.</summary>
 public class StoryWorldTests : SceneTest
 {
     private static List<string> Sounds => FMODUnity.RuntimeManager.Started;
