@@ -59,7 +59,7 @@ public class DontLookAI : Entity
                 {
                     // positions must not be empty. A new point is picked only when searchingPoint
                     // is set.
-                    positionId = (int)Random.Range(0,positions.Length);
+                    positionId = Random.Range(0,positions.Length);
                     Move2Target(positions[positionId].transform.position);
                     searchingPoint = false;
                 }

@@ -55,7 +55,7 @@ public class GouleElec : Entity
                 {
                     // A point is picked once per patrol leg. The same point can come up twice in a
                     // row.
-                    positionId = (int)Random.Range(0, positions.Length);
+                    positionId = Random.Range(0, positions.Length);
                     Move2Target(positions[positionId].transform.position);
                     searchingPoint = false;
                 }

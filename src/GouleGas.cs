@@ -53,7 +53,7 @@ public class GouleGas : Entity
                 if (searchingPoint)
                 {
                     // A point is picked once per leg. The same point can repeat.
-                    positionId = (int)Random.Range(0, positions.Length);
+                    positionId = Random.Range(0, positions.Length);
                     Move2Target(positions[positionId].transform.position);
                     searchingPoint = false;
                 }

@@ -30,7 +30,7 @@ public class PillsAnimation : MonoBehaviour
                 //playing the pill animation
                 anim.SetBool("pill", true);
                 //spawning a pill
-                GameObject pi = Instantiate(pill) as GameObject;
+                GameObject pi = Instantiate(pill);
                 pi.transform.position = pillSpawn.position;
                 // The spawned pill is only visual and is removed after 4 seconds.
                 Destroy(pi, 4f);

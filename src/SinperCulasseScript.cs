@@ -50,9 +50,7 @@ public class SinperCulasseScript : CulasseScript
     public override void LateUpdateCulasse()
     {
         // Y and Z stay pinned to the start, so the hand moves the bolt only along X.
-        Vector3 pos = new Vector3(transform.localPosition.x, StartCulPos.y, StartCulPos.z);
-
-        transform.localPosition = pos;
+        transform.localPosition = new Vector3(transform.localPosition.x, StartCulPos.y, StartCulPos.z);
         base.LateUpdateCulasse();
 
         if (transform.localPosition.x < StartCulPos.x)
