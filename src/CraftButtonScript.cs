@@ -10,14 +10,14 @@ public class CraftButtonScript : MonoBehaviour
     Craftables craftableScript;
     GameObject craftable;
     CraftManagerScript craftManager;
-    PlayerCraftingScript spawnCanCraftButton;
+    PlayerCraftingScript playerCrafting;
     // Start is called before the first frame update
     void Start()
     {
         inventory = FindObjectOfType<InventoryManager>();
         craftableScript = FindObjectOfType<Craftables>();
         craftManager = FindObjectOfType<CraftManagerScript>();
-        spawnCanCraftButton = FindObjectOfType<PlayerCraftingScript>();
+        playerCrafting = FindObjectOfType<PlayerCraftingScript>();
         
     }
 
@@ -27,10 +27,10 @@ public class CraftButtonScript : MonoBehaviour
         // is picked does nothing. A recipe already marked crafted can't be made again.
         if (other.tag == "FingerSelect" && craftable != null && !craftable.gameObject.GetComponent<SchemaCraftButtons>().alreadyCrafted)
         {
-            Debug.Log(spawnCanCraftButton.GetIndexCraft());
-            Instantiate(craftableScript.finalCraftableList[spawnCanCraftButton.GetIndexCraft()], spawnCanCraftButton.GetSpawnCanCraft().transform.position, spawnCanCraftButton.GetSpawnCanCraft().transform.rotation);
-            inventory.GetRessource(spawnCanCraftButton.GetResCraft1(), 1);
-            inventory.GetRessource(spawnCanCraftButton.GetResCraft2(), 1);
+            Debug.Log(playerCrafting.GetIndexCraft());
+            Instantiate(craftableScript.finalCraftableList[playerCrafting.GetIndexCraft()], playerCrafting.GetSpawnCanCraft().transform.position, playerCrafting.GetSpawnCanCraft().transform.rotation);
+            inventory.GetRessource(playerCrafting.GetResCraft1(), 1);
+            inventory.GetRessource(playerCrafting.GetResCraft2(), 1);
             craftable.gameObject.GetComponent<SchemaCraftButtons>().SetCrafted();
             // Re-checks every recipe against the inventory after this craft.
             craftManager.VerifyAllCrafts();

@@ -51,10 +51,10 @@ public class Cuirasse : Entity
                 // returns to Idle.
                 if (targetAggro != null && scream)
                 {
-                    Rigidbody rb = targetAggro.GetComponent<Rigidbody>();
-                    if (rb != null)
+                    Rigidbody targetRb = targetAggro.GetComponent<Rigidbody>();
+                    if (targetRb != null)
                     {
-                        if (rb.velocity.magnitude < 1)
+                        if (targetRb.velocity.magnitude < 1)
                         {
                             // Tripled only once, while no destination is set. Aggro has already
                             // doubled the speed in that case, so the speed can reach 6 times

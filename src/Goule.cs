@@ -51,10 +51,10 @@ public class Goule : Entity
                 if (targetAggro != null)
                 {
                     
-                        Rigidbody rb = targetAggro.GetComponent<Rigidbody>();
-                        if (rb != null)
+                        Rigidbody targetRb = targetAggro.GetComponent<Rigidbody>();
+                        if (targetRb != null)
                         {
-                            if (rb.velocity.magnitude < 1)
+                            if (targetRb.velocity.magnitude < 1)
                             {
                                 // Tripled once, while no destination is set. After the 2x from
                                 // Aggro this can reach 6 times startSpeed.

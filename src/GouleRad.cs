@@ -70,12 +70,12 @@ public class GouleRad : Entity
 
                     if (targetAggro != null)
                     {
-                        Rigidbody rbt = targetAggro.GetComponent<Rigidbody>();
-                        if (rbt != null)
+                        Rigidbody targetRb = targetAggro.GetComponent<Rigidbody>();
+                        if (targetRb != null)
                         {
                             // The boost is only applied before the first destination is set, so it
                             // does not stack every frame.
-                            if (rbt.velocity.magnitude < 1 && !destinationSet)
+                            if (targetRb.velocity.magnitude < 1 && !destinationSet)
                             {
                                 agent.speed *= 3f;
                             }

@@ -7,7 +7,7 @@ using UnityEngine;
 public class HelperSniperScript : MonoBehaviour
 {
     private InputManager inputManager; // Référence InputManager
-    private OVRInput.Controller CurrentHoldRight;
+    private OVRInput.Controller CurrentHoldController;
     private bool CurrentHoldLeft;
     private int IdItemOtherHand;
     [SerializeField] private GameObject ScopeshowObject, SilencerShowObject,CutShowObject;
@@ -28,7 +28,7 @@ public class HelperSniperScript : MonoBehaviour
 
     private void Update()
     {
-        CurrentHoldRight = GetComponentInParent<IGrabbable>().m_controller;
+        CurrentHoldController = GetComponentInParent<IGrabbable>().m_controller;
         SniperIsInHand = GetComponentInParent<IGrabbable>().IsInHand;
 
         if (inputManager.grabL.HoldItem && inputManager.grabR.HoldItem) ShowHelper = true;
@@ -39,7 +39,7 @@ public class HelperSniperScript : MonoBehaviour
             
             // The hand not holding the rifle supplies the attachment, so a rifle in the right
             // controller reads the left hand's ID and item.
-            if (CurrentHoldRight == OVRInput.Controller.RTouch)
+            if (CurrentHoldController == OVRInput.Controller.RTouch)
             {
                 IdItemOtherHand = inputManager.HandLeftID;
                 ItemInHandRef = inputManager.grabL.ItemInHand;

@@ -9,7 +9,7 @@ public class HelperSytemDoor : MonoBehaviour
     //Helper to put the item in the slot
     InputManager inputManager;
     bool CurrentHoldRight = false;
-    int IdItemOtherHand = 0;
+    int IdItemInHand = 0;
     //Item here for show!
     [SerializeField] private GameObject Manivelle;
     [SerializeField] private GameObject Levier;
@@ -57,12 +57,12 @@ public class HelperSytemDoor : MonoBehaviour
             //Setup hand Id
             if (CurrentHoldRight == true)
             {
-                IdItemOtherHand = inputManager.HandRightID;
+                IdItemInHand = inputManager.HandRightID;
                 ItemInHandRef = inputManager.grabR.ItemInHand;
             }
             else
             {
-                IdItemOtherHand = inputManager.HandLeftID;
+                IdItemInHand = inputManager.HandLeftID;
                 ItemInHandRef = inputManager.grabL.ItemInHand;
             }
 
@@ -71,15 +71,15 @@ public class HelperSytemDoor : MonoBehaviour
             {
                 // IDs 42, 43 and 44 are the handle, lever and fuse, the same IDs the inventory
                 // slot uses.
-                Manivelle.SetActive(IdItemOtherHand == 42 ? true : false);
+                Manivelle.SetActive(IdItemInHand == 42 ? true : false);
             }
             if (!LevierDo)
             {
-                Levier.SetActive(IdItemOtherHand == 43 ? true : false);
+                Levier.SetActive(IdItemInHand == 43 ? true : false);
             }
             if (!Fusible1Do)
             {
-                Fusible1.SetActive(IdItemOtherHand == 44 ? true : false);
+                Fusible1.SetActive(IdItemInHand == 44 ? true : false);
             }
 
 
@@ -136,9 +136,9 @@ public class HelperSytemDoor : MonoBehaviour
         {
             ShowHelper = false;
             // Every ghost is hidden whatever the ID is.
-            Manivelle.SetActive(IdItemOtherHand == 42 ? false : false);
-            Levier.SetActive(IdItemOtherHand == 43 ? false : false);
-            Fusible1.SetActive(IdItemOtherHand == 44 ? false : false);
+            Manivelle.SetActive(IdItemInHand == 42 ? false : false);
+            Levier.SetActive(IdItemInHand == 43 ? false : false);
+            Fusible1.SetActive(IdItemInHand == 44 ? false : false);
         }
     }
 }

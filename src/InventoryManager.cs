@@ -117,11 +117,11 @@ public class InventoryManager : MonoBehaviour {
         }
     }
 
-    public void AddSpecial(string _accesoriesType, int _number)
+    public void AddSpecial(string _specialType, int _number)
     {
-        if (_accesoriesType == "Insulating Suit" || _accesoriesType == "Gaz Mask" || _accesoriesType == "Pills Anti-RadX")
+        if (_specialType == "Insulating Suit" || _specialType == "Gaz Mask" || _specialType == "Pills Anti-RadX")
         {
-            specialList[_accesoriesType] = specialList[_accesoriesType] + _number;
+            specialList[_specialType] = specialList[_specialType] + _number;
         }
     }
 

@@ -8,9 +8,9 @@ public class ManivelleScript : MonoBehaviour
     //RefItemHand
     public IGrabbable graData;
 
-    float Xpos;
-    float Ypos;
-    float Zpos;
+    float Xrot;
+    float Yrot;
+    float Zrot;
 
     public GameObject testObject;
 
@@ -33,9 +33,9 @@ public class ManivelleScript : MonoBehaviour
     {
         graData = this.GetComponent<IGrabbable>();
 
-        Xpos = transform.rotation.eulerAngles.x;
-        Ypos = transform.rotation.eulerAngles.y;
-        Zpos = transform.rotation.eulerAngles.z;
+        Xrot = transform.rotation.eulerAngles.x;
+        Yrot = transform.rotation.eulerAngles.y;
+        Zrot = transform.rotation.eulerAngles.z;
         StartRot = transform.localEulerAngles;
 
     }

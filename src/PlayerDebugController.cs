@@ -47,12 +47,12 @@ public class PlayerDebugController : MonoBehaviour
                 // Crossing with the ground normal gives directions along the slope. On flat ground
                 // with up as the normal, forward crossed with up gives the right vector, so the
                 // Horizontal and Vertical axes map accordingly.
-                Vector3 forward = Vector3.Cross(groundNormal, transform.forward);
-                Vector3 right = Vector3.Cross(groundNormal, -transform.right);
+                Vector3 right = Vector3.Cross(groundNormal, transform.forward);
+                Vector3 forward = Vector3.Cross(groundNormal, -transform.right);
                 // Velocity is replaced outright, so gravity's vertical velocity is overwritten
                 // while grounded.
-                rigidbody.velocity = (forward * Input.GetAxisRaw("Horizontal") * speedTranslation) +
-                                     (right * Input.GetAxisRaw("Vertical") * speedTranslation);
+                rigidbody.velocity = (right * Input.GetAxisRaw("Horizontal") * speedTranslation) +
+                                     (forward * Input.GetAxisRaw("Vertical") * speedTranslation);
             }
         }
         transform.Rotate(new Vector3(0, 1, 0), Input.GetAxis("Mouse X") * Time.deltaTime * speedRotation);

@@ -95,23 +95,23 @@ public class SpawnCollectable : MonoBehaviour
                     // Redraws until it lands on an allowed slot, so each allowed kind is equally
                     // likely. For example, with ammo and resources allowed and nbIndex 5, each has
                     // a 1/2 chance. The loop ends because check proved one slot is nonzero.
-                    int randomNbForWeapon = UnityEngine.Random.Range(0, nbIndex);
-                    if (objectIndex[randomNbForWeapon] == 0)
+                    int randomSlot = UnityEngine.Random.Range(0, nbIndex);
+                    if (objectIndex[randomSlot] == 0)
                     {
-                        while (objectIndex[randomNbForWeapon] == 0)
+                        while (objectIndex[randomSlot] == 0)
                         {
-                            randomNbForWeapon = UnityEngine.Random.Range(0, nbIndex);
+                            randomSlot = UnityEngine.Random.Range(0, nbIndex);
                         }
                     }
 
 
                     if (transform.GetChild(i).childCount == 0)
                     {
-                        if (objectIndex[randomNbForWeapon] == 1)
+                        if (objectIndex[randomSlot] == 1)
                         {
                             objectInstance = FindObjectOfType<Ammo>().GetAmmo();
                         }
-                        else if (objectIndex[randomNbForWeapon] == 2)
+                        else if (objectIndex[randomSlot] == 2)
                         {
                             // Tries ranged first, then melee, then ammo, so a weapon spot still
                             // yields something once the ranged pool is drained.
@@ -134,7 +134,7 @@ public class SpawnCollectable : MonoBehaviour
                                 }
                             }
                         }
-                        else if (objectIndex[randomNbForWeapon] == 4)
+                        else if (objectIndex[randomSlot] == 4)
                         {
                             // Mirror order: melee, then ranged, then ammo.
                             GameObject tmpWeaponCacOfNot = FindObjectOfType<Weapon>().GetWeaponCac();
@@ -156,11 +156,11 @@ public class SpawnCollectable : MonoBehaviour
                                 }
                             }
                         }
-                        else if (objectIndex[randomNbForWeapon] == 8)
+                        else if (objectIndex[randomSlot] == 8)
                         {
                             objectInstance = FindObjectOfType<Resource>().GetResource(mapSpawnsCollectableScript.GetIndexRessources());
                         }
-                        else if(objectIndex[randomNbForWeapon] == 16)
+                        else if(objectIndex[randomSlot] == 16)
                         {
                             objectInstance = FindObjectOfType<Comsumable>().GetComsumable();
                         }

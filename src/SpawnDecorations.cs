@@ -62,28 +62,28 @@ public class SpawnDecorations : MonoBehaviour
                 // Redraws until an allowed slot is hit, giving each flagged vehicle an equal
                 // chance. For example, with two flags and nbIndex 4, each has a 1/2 chance. The
                 // loop ends because check found a nonzero slot.
-                int randomNbForWeapon = UnityEngine.Random.Range(0, nbIndex);
-                if (objectIndex[randomNbForWeapon] == 0)
+                int randomSlot = UnityEngine.Random.Range(0, nbIndex);
+                if (objectIndex[randomSlot] == 0)
                 {
-                    while (objectIndex[randomNbForWeapon] == 0)
+                    while (objectIndex[randomSlot] == 0)
                     {
-                        randomNbForWeapon = UnityEngine.Random.Range(0, nbIndex);
+                        randomSlot = UnityEngine.Random.Range(0, nbIndex);
                     }
                 }
 
-                if (objectIndex[randomNbForWeapon] == 1)
+                if (objectIndex[randomSlot] == 1)
                 {
                     objectInstance = FindObjectOfType<Car>().GetPick_Up();
                 }
-                else if (objectIndex[randomNbForWeapon] == 2)
+                else if (objectIndex[randomSlot] == 2)
                 {
                     objectInstance = FindObjectOfType<Car>().GetFord();
                 }
-                else if (objectIndex[randomNbForWeapon] == 4)
+                else if (objectIndex[randomSlot] == 4)
                 {
                     objectInstance = FindObjectOfType<Car>().GetFordDecapotable();
                 }
-                else if (objectIndex[randomNbForWeapon] == 8)
+                else if (objectIndex[randomSlot] == 8)
                 {
                     objectInstance = FindObjectOfType<Car>().GetAmbulance();
                 }
